@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class CancelShowEffect : CorporationCharacteristic
+{
+
+	public float flatBonus;
+	public int percentOfDevelopmentCostReturned;
+	public bool mustBeMine;
+
+
+	public override void ShowCancelled(Show showCancelled, Player player)
+	{
+		if (!mustBeMine || showCancelled.isMine)
+		{
+			if (flatBonus > 0)
+			{
+				player.CallCmdIncrementBudget(flatBonus, Stats.CreditType.Commission);
+			}
+
+			if (percentOfDevelopmentCostReturned > 0)
+			{
+				player.CallCmdIncrementBudget(showCancelled.cost * (percentOfDevelopmentCostReturned / 100f), Stats.CreditType.Commission); 
+			}
+		}
+
+	}
+
+
+
+}

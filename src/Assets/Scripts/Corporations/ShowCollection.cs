@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ShowCollection : MonoBehaviour {
+
+	public List<ShowRecord> records = new List<ShowRecord>();
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShowEventCondition : MonoBehaviour
+{
+    public virtual float ChanceToOccur(Show forShow, Player player)
+    {
+        return 0;
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ModifyQuality : CorporationCharacteristic
+{
+
+	public Show.Type typeToModify;
+	public float modMin;
+	public float modMax;
+
+	public override void OnSeasonStarted(Player player)
+	{
+		foreach (var show in Persistent.data.myShowsInPlay)
+		{
+			if (typeToModify == Show.Type.none || show.type == typeToModify)
+			{
+				var newValue = Mathf.Clamp(show.quality + UnityEngine.Random.Range(modMin, modMax), 0f, 1f);
+				show.Networkquality = newValue;
+			}
+		}
+		
+	}
+
+}

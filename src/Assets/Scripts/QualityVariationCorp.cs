@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class QualityVariationCorp : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

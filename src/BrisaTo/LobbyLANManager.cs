@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+
+public class LobbyLANManager : MonoBehaviour {
+	public Text maxPlayers, numBots, botDifficulty;
+	
+	public void HostLAN() {
+		PlayerPrefs.SetInt("startMatchAs", 1);
+		SceneManager.LoadScene(1);
+	}
+	
+	public void JoinLAN() {
+		PlayerPrefs.SetInt("startMatchAs", 2);
+		SceneManager.LoadScene(1);
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ChanceEventChanceOption : EventEffect 
+{
+    public float localEventMod;
+    public float globalEventMod;
+    
+    public override void OptionSelected(Show relevantShow)
+    {
+        player.chanceOfLocalEventPerDay += localEventMod / 100f;
+        player.CallCmdChangeGlobalEventChance(globalEventMod / 100f);
+
+        base.OptionSelected(relevantShow);
+    }
+}
