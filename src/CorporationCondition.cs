@@ -88,9 +88,9 @@ public class CorporationCondition : MonoBehaviour
 	public virtual float GetAverageShare(ShowInSchedule showInSchedule)
 	{
 		var allRatingsCombined = showInSchedule.ratingsInThisSlot;
-		float numerator = allRatingsCombined.Select(x => x.rawRatings).DefaultIfEmpty().Average();
+		float numerator = allRatingsCombined.Select(x => (float)x.rawRatings).DefaultIfEmpty().Average();
 		var allTotalRatingsCombined = showInSchedule.totalRatingsInThisSlot;
-		float denominator = allTotalRatingsCombined.Select(x => x.rawRatings).DefaultIfEmpty().Average();
+		float denominator = allTotalRatingsCombined.Select(x => (float)x.rawRatings).DefaultIfEmpty().Average();
 		return numerator / denominator;
 	}
 
@@ -103,13 +103,13 @@ public class CorporationCondition : MonoBehaviour
 	{
 		// Rate timeslots
 		float[] preferencesByDaypart = new float[Enum.GetValues(typeof(Schedule.Daypart)).Length];
-		preferencesByDaypart[(int)Schedule.Daypart.ANY] = 0f;
-		preferencesByDaypart[(int)Schedule.Daypart.EARLY_FRINGE] = 0f;
-		preferencesByDaypart[(int)Schedule.Daypart.EVENING] = 0.05f;
-		preferencesByDaypart[(int)Schedule.Daypart.PRIMETIME] = 0.08f;
-		preferencesByDaypart[(int)Schedule.Daypart.PRIME_PLUS] = 0.12f;
-		preferencesByDaypart[(int)Schedule.Daypart.LATE_FRINGE] = 0.07f;
-		preferencesByDaypart[(int)Schedule.Daypart.UNAVAILABLE] = 0f;
+		preferencesByDaypart[(int)Schedule.Daypart.None] = 0f;
+		preferencesByDaypart[(int)Schedule.Daypart.Daytime] = 0f;
+		preferencesByDaypart[(int)Schedule.Daypart.Fringe] = 0.05f;
+		preferencesByDaypart[(int)Schedule.Daypart.Primetime] = 0.08f;
+		preferencesByDaypart[(int)Schedule.Daypart.Late_Night] = 0.12f;
+		preferencesByDaypart[(int)Schedule.Daypart.Post_Late] = 0.07f;
+		preferencesByDaypart[(int)Schedule.Daypart.Early_Morning] = 0f;
 
 
 		ScheduleUnit[] allUnits = player.schedule.units;
@@ -122,7 +122,7 @@ public class CorporationCondition : MonoBehaviour
 			int toIndex = Mathf.Min(mine.scheduleIndex + mine.linkedShow.duration, player.schedule.units.Length-1);
 
 			int dur = toIndex - fromIndex;			
-			for (int i2 = fromIndex; i2 < dur; i2++) 
+			for (int i2 = fromIndex; i2 < toIndex; i2++) 
 			{
 				allRatings[i2] = float.NegativeInfinity;
 			}
@@ -185,9 +185,9 @@ public class CorporationCondition : MonoBehaviour
 	public virtual float GetAverageShare(Show show)
 	{
 		var allRatingsCombined = show.avgRatings;
-		float numerator = allRatingsCombined.Select(x => x.rawRatings).DefaultIfEmpty().Average();
+		float numerator = allRatingsCombined.Select(x => (float)x.rawRatings).DefaultIfEmpty().Average();
 		var allTotalRatingsCombined = show.totalRatings;
-		float denominator = allTotalRatingsCombined.Select(x => x.rawRatings).DefaultIfEmpty().Average();
+		float denominator = allTotalRatingsCombined.Select(x => (float)x.rawRatings).DefaultIfEmpty().Average();
 		return numerator / denominator;
 	}
 }

@@ -11,7 +11,7 @@ public partial class GameState : NetworkBehaviour {
 	
 	public override void OnStartClient() {
 		if (NetworkServer.active) {
-			for (int i = 0; i < Persistent.data.corpCollection.corporations.Length; i++) {
+			for (int i = 0; i < Persistent.data.corpCollection.corporations.Count; i++) {
 				availableCorporations.Add(true);
 			}
 		}

@@ -39,6 +39,7 @@ public class NewShowSelection : MonoBehaviour, IAnimatable {
 		List<int> recordIndexes = GetRandomRecordIndexes(3);
 		for (int i = 0; i < recordIndexes.Count; i++) {
 			ShowInspector inspector = Instantiate(showInspectorPrefab);
+			inspector.devCostField.text = budgetInMillions.ToString();
 			inspector.RandomizeStartingCharacteristics(Persistent.data.GetRecord(recordIndexes[i]), budgetInMillions);
 			inspector.FillFields(recordIndexes[i]);
 			inspector.OnPicked = SelectShow;
@@ -64,8 +65,8 @@ public class NewShowSelection : MonoBehaviour, IAnimatable {
 		
 		for (int i = 0; i < maxNum; i++) {
 			int ordinalRandom = Random.Range(0, recordsToSelectFrom.Count);
+			recordIndexes.Add(Persistent.data.GetRecordIndex(recordsToSelectFrom[ordinalRandom]));
 			recordsToSelectFrom.RemoveAt(ordinalRandom);
-			recordIndexes.Add(ordinalRandom);
 		}
 		
 		return recordIndexes;

@@ -34,7 +34,7 @@ public class ShowInSchedule : NetworkBehaviour {
 
 		/*** Add event handling ***/
 		listAppearance.BeginDraggingEvent += ()=>{ visibility.alpha = 0; };
-		listAppearance.FinishedDraggingEvent += ()=>{ Player.local.CallCmdRemoveShowFromSchedule(gameObject); };
+		listAppearance.FinishedDraggingEvent += ()=>{ Player.local.CmdRemoveShowFromSchedule(gameObject); };
 	
 		/*** Link objects to player & show ***/
 		linkedShow = ClientScene.FindLocalObject(showNetId).GetComponent<Show>();

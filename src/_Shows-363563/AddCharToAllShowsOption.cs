@@ -24,7 +24,7 @@ public class AddCharToAllShowsOption : EventEffect
             foreach (Show show in Persistent.data.myShowsInPlay)
             {
                 if (Random.value < this.randomChance) {
-                    player.CallCmdAddCharacteristicToShow(show.gameObject, index);
+                    player.CmdAddCharacteristicToShow(show.gameObject, index);
                 }
             }
         }

@@ -20,7 +20,7 @@ public class AddCharToCorpOption : EventEffect
 
         if (index != -1)
         {
-            player.CallCmdAddCharacteristicToCorporation(index);
+            player.CmdAddCharacteristicToCorporation(index);
         }
         else
         {

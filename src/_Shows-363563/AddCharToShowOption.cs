@@ -20,7 +20,7 @@ public class AddCharToShowOption : EventEffect
 
         if (index != -1)
         {
-            player.CallCmdAddCharacteristicToShow(relevantShow.gameObject, index);
+            player.CmdAddCharacteristicToShow(relevantShow.gameObject, index);
         }
         else
         {

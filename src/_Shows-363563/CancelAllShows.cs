@@ -10,7 +10,7 @@ public class CancelAllShows : EventEffect
 
         foreach (Show show in new List<Show>(player.ownedShows))
         {
-            player.CallCmdCancelShow(show.gameObject);
+            player.CmdCancelShow(show.gameObject);
         }
     }
 }

@@ -16,8 +16,8 @@ public class CancelShowOption : EventEffect
         
         if (relevantShow.gameObject) 
         {
-            player.CallCmdCancelShow(relevantShow.gameObject);
-            player.CallCmdIncrementBudget(recoupCosts, Stats.CreditType.Investment);
+            player.CmdCancelShow(relevantShow.gameObject);
+            player.CmdIncrementBudget(recoupCosts, Stats.CreditType.Investment);
         }
     }
 

@@ -8,7 +8,7 @@ public class ChanceEventChanceOption : EventEffect
     public override void OptionSelected(Show relevantShow)
     {
         player.chanceOfLocalEventPerDay += localEventMod / 100f;
-        player.CallCmdChangeGlobalEventChance(globalEventMod / 100f);
+        player.CmdChangeGlobalEventChance(globalEventMod / 100f);
 
         base.OptionSelected(relevantShow);
     }

@@ -11,7 +11,7 @@ public class ChooseNewCorp : EventEffect
             Corporation newCorporation;
             int[] newCorporationLevels;
             player.bot.ChooseNewCorporation(out newCorporation, out newCorporationLevels);
-            player.CallCmdSetCorporation(Persistent.data.GetCorporationIndex(newCorporation), newCorporationLevels);
+            player.CmdSetCorporation(Persistent.data.GetCorporationIndex(newCorporation), newCorporationLevels);
 		}
 		else
 		{

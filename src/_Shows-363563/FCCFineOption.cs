@@ -15,7 +15,7 @@ public class FCCFineOption : EventEffect
 
 	public override void OptionSelected(Show relevantShow)
 	{
-		player.CallCmdIncrementBudget(-GetFineAmount(relevantShow), Stats.CreditType.Fines);
+		player.CmdIncrementBudget(-GetFineAmount(relevantShow), Stats.CreditType.Fines);
 		base.OptionSelected(relevantShow);
 	}
 

@@ -18,7 +18,7 @@ public class ForceEventForRandomShowOnOtherPlayer : EventEffect
 
         if (index > -1)
         {
-            player.CallCmdSpawnEventForShow(showToTarget.gameObject, index);
+            player.CmdSpawnEventForShow(showToTarget.gameObject, index);
         }
         else
         {

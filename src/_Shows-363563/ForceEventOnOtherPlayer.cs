@@ -17,7 +17,7 @@ public class ForceEventOnOtherPlayer : EventEffect
             {
                 playerToForceEventUpon = ChooseRandomOtherPlayer();
             }
-            player.CallCmdSpawnEventForOtherPlayer(playerToForceEventUpon.gameObject, index);
+            player.CmdSpawnEventForOtherPlayer(playerToForceEventUpon.gameObject, index);
         }
         else
         {

@@ -10,7 +10,7 @@ public class ForceEventOnOtherPlayersOption : EventEffect
 
         if (index > -1)
         {
-            player.CallCmdSpawnEventForAllOtherPlayers(player.gameObject, index);
+            player.CmdSpawnEventForAllOtherPlayers(player.gameObject, index);
         }
         else
         {

@@ -16,7 +16,7 @@ public class IncrementBudgetEffect : EventEffect
             {
                 amountToDebit = Random.Range(amountToDebit, amountToDebitMax);
             }
-            player.CallCmdIncrementBudget(amountToDebit, typeOfDebit);
+            player.CmdIncrementBudget(amountToDebit, typeOfDebit);
         }
         
         if (percentOfBudget != 0)
@@ -25,7 +25,7 @@ public class IncrementBudgetEffect : EventEffect
             {
                 percentOfBudget = Random.Range(percentOfBudget, percentOfBudgetMax);
             }
-            player.CallCmdIncrementBudget(player.budget * percentOfBudget, typeOfDebit);
+            player.CmdIncrementBudget(player.budget * percentOfBudget, typeOfDebit);
         }
 
         base.OptionSelected(relevantShow);

@@ -24,7 +24,7 @@ public class ModifyAdRevenues : EventEffect
         modifyAmount.adValue50To75K = mod50To75K;
         modifyAmount.adValue75KPlus = mod75KPlus;
 
-		player.CallCmdModifyAdRevenue(modifyAmount);
+		player.CmdModifyAdRevenue(modifyAmount);
 
 		base.OptionSelected(relevantShow);
 	}

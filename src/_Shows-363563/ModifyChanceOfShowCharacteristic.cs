@@ -6,7 +6,7 @@ public class ModifyChanceOfShowCharacteristic : EventEffect
 
     public override void OptionSelected(Show relevantShow)
     {
-        player.CallCmdModifyChanceForShowCharacteristic(modChance);
+        player.CmdModifyChanceForShowCharacteristic(modChance);
         base.OptionSelected(relevantShow);
     }
 

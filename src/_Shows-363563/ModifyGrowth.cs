@@ -9,11 +9,11 @@ public class ModifyGrowth : EventEffect
     {
         if (clearGrowth)
         {
-            player.CallCmdResetGrowth(relevantShow.gameObject);
+            player.CmdResetGrowth(relevantShow.gameObject);
         }
         else
         {
-            player.CallCmdModifyGrowth(relevantShow.gameObject, modifyGrowthBy);
+            player.CmdModifyGrowth(relevantShow.gameObject, modifyGrowthBy);
         }
 
         base.OptionSelected(relevantShow);

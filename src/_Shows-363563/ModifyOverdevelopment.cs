@@ -6,7 +6,7 @@ public class ModifyOverdevelopment : EventEffect
 
     public override void OptionSelected(Show relevantShow)
     {
-        player.CallCmdModifyOverdevelopment(modOverDevBy);
+        player.CmdModifyOverdevelopment(modOverDevBy);
 
         base.OptionSelected(relevantShow);
     }

@@ -6,7 +6,7 @@ public class ModifyShowQuality : EventEffect
 
     public override void OptionSelected(Show relevantShow)
     {
-        player.CallCmdModifyShowQuality(relevantShow.gameObject, (float)qualityModification / 100f);
+        player.CmdModifyShowQuality(relevantShow.gameObject, (float)qualityModification / 100f);
         base.OptionSelected(relevantShow);
     }
 

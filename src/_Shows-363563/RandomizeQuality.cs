@@ -4,7 +4,7 @@ public class RandomizeQuality : EventEffect
 {
     public override void OptionSelected(Show relevantShow)
     {
-        player.CallCmdRandomizeShowQuality(relevantShow.gameObject);
+        player.CmdRandomizeShowQuality(relevantShow.gameObject);
         base.OptionSelected(relevantShow);
     }
 }

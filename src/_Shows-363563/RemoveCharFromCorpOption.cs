@@ -20,7 +20,7 @@ public class RemoveCharFromCorpOption : EventEffect
 
         if (index != -1)
         {
-            player.CallCmdRemoveCharacteristicFromCorporation(index);
+            player.CmdRemoveCharacteristicFromCorporation(index);
         }
         else
         {

@@ -160,18 +160,18 @@ public class Bot : MonoBehaviour
                 if (unscheduledShows.Length > 0)
                 {
                     var show = unscheduledShows.RandomItem();
-                    player.CallCmdAddShowToSchedule(show.gameObject, BestPlaceToScheduleShow(show));    
+                    player.CmdAddShowToSchedule(show.gameObject, BestPlaceToScheduleShow(show));    
                 }
                 break;
             case Decision.RescheduleShow:
                 var rescheduledShow = player.showsOnSchedule[rescheduleUtility.ToArray().SelectIndexWithHighestValue()];
                 Show linkedShow = rescheduledShow.linkedShow;
-                player.CallCmdRemoveShowFromSchedule(rescheduledShow.gameObject);
-                player.CallCmdAddShowToSchedule(rescheduledShow.gameObject, BestPlaceToScheduleShow(linkedShow));
+                player.CmdRemoveShowFromSchedule(rescheduledShow.gameObject);
+                player.CmdAddShowToSchedule(linkedShow.gameObject, BestPlaceToScheduleShow(linkedShow));
                 break;
             case Decision.CancelShow:
                 var cancelThisShow = player.ownedShows[cancelUtility.ToArray().SelectIndexWithHighestValue()];
-                player.CallCmdCancelShow(cancelThisShow.gameObject);
+                player.CmdCancelShow(cancelThisShow.gameObject);
                 break;
             case Decision.DoNothing:
                 break;
@@ -192,7 +192,7 @@ public class Bot : MonoBehaviour
 
     void CommissionShow()
     {
-        player.CallCmdIncrementBudget(-devBudget, Stats.CreditType.Development);
+        player.CmdIncrementBudget(-devBudget, Stats.CreditType.Development);
 
         List<int> indexes = NewShowSelection.GetRandomRecordIndexes(3);
         List<ShowRecord> records = new List<ShowRecord>();
@@ -254,7 +254,7 @@ public class Bot : MonoBehaviour
         var recordToPurchase = highestUtilityRecords[UnityEngine.Random.Range(0, highestUtilityRecords.Count)];
         int index = records.IndexOf(recordToPurchase);
 
-        player.CallCmdBuyShow(Persistent.data.GetRecordIndex(recordToPurchase), characteristicIndexes[index].ToArray(),
+        player.CmdBuyShow(Persistent.data.GetRecordIndex(recordToPurchase), characteristicIndexes[index].ToArray(),
             new ShowPurchaseOptions()
             {
                 developmentCost = devBudget

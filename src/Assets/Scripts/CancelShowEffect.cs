@@ -14,12 +14,12 @@ public class CancelShowEffect : CorporationCharacteristic
 		{
 			if (flatBonus > 0)
 			{
-				player.CallCmdIncrementBudget(flatBonus, Stats.CreditType.Commission);
+				player.CmdIncrementBudget(flatBonus, Stats.CreditType.Commission);
 			}
 
 			if (percentOfDevelopmentCostReturned > 0)
 			{
-				player.CallCmdIncrementBudget(showCancelled.cost * (percentOfDevelopmentCostReturned / 100f), Stats.CreditType.Commission); 
+				player.CmdIncrementBudget(showCancelled.cost * (percentOfDevelopmentCostReturned / 100f), Stats.CreditType.Commission); 
 			}
 		}
 

@@ -15,6 +15,6 @@ public class EvilIncomeCorp : GradualIncomeCorp
 		}
 
 		float value = UnityEngine.Random.Range(incomePerDayMin, incomePerDayMax);
-		player.CallCmdIncrementBudget(value * indebtedPlayers, Stats.CreditType.Investment);
+		player.CmdIncrementBudget(value * indebtedPlayers, Stats.CreditType.Investment);
 	}
 }

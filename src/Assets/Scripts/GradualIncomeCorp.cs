@@ -13,13 +13,13 @@ public class GradualIncomeCorp : CorporationCharacteristic
 	public override void OnDayStarted(int day, Player player)
 	{
 		float value = UnityEngine.Random.Range(incomePerDayMin, incomePerDayMax);
-		player.CallCmdIncrementBudget(value, Stats.CreditType.Investment);
+		player.CmdIncrementBudget(value, Stats.CreditType.Investment);
 	}
 
 	public override void OnSeasonStarted(Player player)
 	{
 		float value = UnityEngine.Random.Range(incomePerSeasonMin, incomePerSeasonMax);
-		player.CallCmdIncrementBudget(value, Stats.CreditType.Investment);
+		player.CmdIncrementBudget(value, Stats.CreditType.Investment);
 
 		if (maxSeasons > -1)
 		{

@@ -7,13 +7,13 @@ public class IncomeFromCriticalReception : GradualIncomeCorp
 	public override void OnDayStarted(int day, Player player)
 	{
 		float value = UnityEngine.Random.Range(incomePerDayMin, incomePerDayMax);
-		player.CallCmdIncrementBudget(value * QualifiedShows(), Stats.CreditType.Press);
+		player.CmdIncrementBudget(value * QualifiedShows(), Stats.CreditType.Press);
 	}
 
 	public override void OnSeasonStarted(Player player)
 	{
 		float value = UnityEngine.Random.Range(incomePerSeasonMin, incomePerSeasonMax);
-		player.CallCmdIncrementBudget(value * QualifiedShows(), Stats.CreditType.Press);
+		player.CmdIncrementBudget(value * QualifiedShows(), Stats.CreditType.Press);
 	}
 
 	private int QualifiedShows()

@@ -8,7 +8,7 @@ public class IncreaseQuality : CorporationCharacteristic
 
 	public override void ShowPurchased(Show show, Player player)
 	{
-		player.CallCmdModifyShowQuality(show.gameObject, increaseQualityOfAllShowsByAmount);
+		player.CmdModifyShowQuality(show.gameObject, increaseQualityOfAllShowsByAmount);
 
 		if (lifetime > 0)
 		{

@@ -14,7 +14,7 @@ public class ModifyQuality : CorporationCharacteristic
 			if (typeToModify == Show.Type.none || show.type == typeToModify)
 			{
 				var newValue = Mathf.Clamp(show.quality + UnityEngine.Random.Range(modMin, modMax), 0f, 1f);
-				show.Networkquality = newValue;
+				show.quality = newValue;
 			}
 		}
 		

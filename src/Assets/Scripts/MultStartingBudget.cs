@@ -7,6 +7,6 @@ public class MultStartingBudget : CorporationCharacteristic {
 	public override void OnGameStarted(Player player)
 	{
 		print("Starting budget being multiplied on " + player.name);
-		player.CallCmdIncrementBudget(player.budget * multAmount - player.budget, Stats.CreditType.Investment);
+		player.CmdIncrementBudget(player.budget * multAmount - player.budget, Stats.CreditType.Investment);
 	}
 }

@@ -11,12 +11,23 @@ public class ReduceBudgetIncrements : CorporationCharacteristic
 
 	public float multiplySpendingBy;
 
+	float previousBudget;
+	bool scaling;
+
+	public override void OnGameStarted(Player player)
+	{
+		previousBudget = player.budget;
+	}
+
 	public override void BudgetChanged(float newBudget, Stats.CreditType spendingType, Player player)
 	{
-		if (spendingType == modifySpendingOfType)
+		if (spendingType == modifySpendingOfType && !scaling)
 		{
-			player.CallCmdIncrementBudget(
-				newBudget * (multiplySpendingBy - 1), spendingType);
+			scaling = true;
+			player.CmdIncrementBudget(
+				(newBudget - previousBudget) * (multiplySpendingBy - 1), spendingType);
+			scaling = false;
 		}
+		previousBudget = player.budget;
 	}
 }

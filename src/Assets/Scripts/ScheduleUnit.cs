@@ -76,7 +76,7 @@ public class ScheduleUnit : MonoBehaviour, IDropHandler
 
         if(isMine && showInDrag)
         {
-            Player.local.CallCmdAddShowToSchedule(showInDrag.gameObject, indexInSchedule);
+            Player.local.CmdAddShowToSchedule(showInDrag.gameObject, indexInSchedule);
             ShowInProgrammingList.currentlyDraggingShow = null;            
         }
     }

@@ -7,7 +7,7 @@ public class Taxes : CorporationCharacteristic
 	int numSeasons = 0;
 	public override void OnSeasonStarted(Player player)
 	{
-		player.CallCmdIncrementBudget(-player.budget * (taxAmount/100f), Stats.CreditType.Fines);
+		player.CmdIncrementBudget(-player.budget * (taxAmount/100f), Stats.CreditType.Fines);
 
 		if (maxSeasons > -1)
 		{

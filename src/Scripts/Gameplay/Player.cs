@@ -61,12 +61,12 @@ public class Player : NetworkBehaviour {
 
 		if (isLocalPlayer) {
 			Persistent.data.budgetDisplay.Initialize(this);
+			Persistent.data.networkName.onEndEdit.AddListener(CmdChangeNetworkName);
 		}
 		if (isLocalPlayer && NetworkServer.active) {
 			Needle.NewSeasonStarted += NewSeasonStarted;
 			Needle.DayStarted += NewDayStarted;
 		}
-		Persistent.data.networkName.onEndEdit.AddListener(CmdChangeNetworkName);
 		yield return new WaitForSeconds(1f);
 		initialized = true;
 	}

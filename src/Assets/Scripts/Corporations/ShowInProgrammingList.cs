@@ -75,7 +75,7 @@ public class ShowInProgrammingList : MonoBehaviour, IPointerClickHandler, IBegin
     if (currentlyDraggingRect) {
       Destroy(currentlyDraggingRect.gameObject);
     }
-    Player.local.CallCmdResetGrowth(show.gameObject);
+    Player.local.CmdResetGrowth(show.gameObject);
 
     if (FinishedDraggingEvent != null) FinishedDraggingEvent();
   }
@@ -90,7 +90,7 @@ public class ShowInProgrammingList : MonoBehaviour, IPointerClickHandler, IBegin
   // schedule ... to cancel it.
   public void CancelThisShow() {
     if (Player.local) {
-      Player.local.CallCmdCancelShow(show.gameObject);
+      Player.local.CmdCancelShow(show.gameObject);
       Destroy(gameObject);
     }
   }

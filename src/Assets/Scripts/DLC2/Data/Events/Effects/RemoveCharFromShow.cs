@@ -21,7 +21,7 @@ public class RemoveCharFromShow : EventEffect
 
         if (index != -1)
         {
-            player.CallCmdRemoveCharacteristicFromShow(relevantShow.gameObject, index);
+            player.CmdRemoveCharacteristicFromShow(relevantShow.gameObject, index);
         }
         else
         {

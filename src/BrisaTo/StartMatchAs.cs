@@ -1,0 +1,5 @@
+public enum StartMatchAs {
+	Debug = 0,
+	LANHost = 1,
+	LANClient = 2
+}

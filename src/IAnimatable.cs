@@ -1,0 +1,3 @@
+public interface IAnimatable {
+	bool animating { get; set; }
+}
