@@ -34,6 +34,11 @@ public static class Play {
 		Lobby(bots);
 		Do("click HostLAN");
 		Window.Pass(1f);
+		// No event strikes unless a test asks for it
+		Persistent.data.gameState.chanceOfGlobalEventPerDay = 0f;
+		foreach (Player player in Player.local.playerGroup) {
+			player.chanceOfLocalEventPerDay = 0f;
+		}
 		if (pick) {
 			Do("click Choose#1");
 			Window.Pass(1f);

@@ -78,14 +78,14 @@ public class ShowInspector : MonoBehaviour {
 		if(seasonCostLabel) {
 			float seasonCost = record.maintenanceCost;
 			foreach(int i in characteristics) {
-				seasonCost += Persistent.data.GetCharacteristic(i).maintenanceCostMod;
+				seasonCost *= Persistent.data.GetCharacteristic(i).maintenanceCostMod;
 			}
 			seasonCostLabel.text = seasonCost.ToString();
 		}
 		if(syndicationBonusLabel) {
 			float syndieBonus = record.syndicationBonus;
 			foreach(int i in characteristics) {
-				syndieBonus += Persistent.data.GetCharacteristic(i).syndicationBonusMod;
+				syndieBonus *= Persistent.data.GetCharacteristic(i).syndicationBonusMod;
 			}
 			syndicationBonusLabel.text = syndieBonus.ToString();
 		}

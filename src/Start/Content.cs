@@ -189,7 +189,7 @@ public static class Content {
 			new Color(0.2f, 0.5f, 0.8f), 14f, 1, 0.2f, Curve(0, 1f, 35, 1.05f, 75, 0.95f), Curve(0, 0.9f, 50, 1f, 100, 1.1f),
 			perks["Investor Backing"], perks["Government Levy"]);
 		lakeside.conditions.Add(Part<BudgetTargetCondition>(c => {
-			c.numSeasonsBeforeVictory = 1; c.idealBudget = 10f;
+			c.numSeasonsBeforeVictory = 1; c.idealBudget = 5f;
 		}));
 
 		Corporation crown = Corp(corps, "Crown Pictures", "A film studio's network: prestige, polish and ratings.",

@@ -111,6 +111,7 @@ public class ShowEventInspector : MonoBehaviour
                     {
                         eventConf = option.confirmation;
                     }
+                    ClearInstances();
                     if (option.nextEvent != null || (eventConf != null && !string.IsNullOrEmpty(eventConf.body)))
                     {
                         // Destroy the current views
@@ -146,7 +147,6 @@ public class ShowEventInspector : MonoBehaviour
                         selectionList.inspectors.Remove(this);
                         Destroy(gameObject);
                     }
-                    ClearInstances();
                 }
             });
         }
