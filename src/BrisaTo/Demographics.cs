@@ -10,14 +10,14 @@ public enum SimpleGender {
 [Serializable]
 public class AdRevenue {
 	// what one viewer of each bracket is worth, in $M
-	public float adValueUnder18 = 0.006f;
-	public float adValue18To34 = 0.012f;
-	public float adValue35To55 = 0.01f;
-	public float adValue55Plus = 0.007f;
-	public float adValueUnder30K = 0.006f;
-	public float adValue30To50K = 0.008f;
-	public float adValue50To75K = 0.01f;
-	public float adValue75KPlus = 0.013f;
+	public float adValueUnder18 = 0.0012f;
+	public float adValue18To34 = 0.0025f;
+	public float adValue35To55 = 0.002f;
+	public float adValue55Plus = 0.0014f;
+	public float adValueUnder30K = 0.0012f;
+	public float adValue30To50K = 0.0016f;
+	public float adValue50To75K = 0.002f;
+	public float adValue75KPlus = 0.0026f;
 }
 
 public class Demographics {

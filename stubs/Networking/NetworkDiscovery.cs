@@ -79,7 +79,7 @@ namespace UnityEngine.Networking {
 
 		void HandleReceived() {
 			KeyValuePair<string, string> message;
-			while (received.TryDequeue(out message)) {
+			if (received.TryDequeue(out message)) {
 				OnReceivedBroadcast(message.Key, message.Value);
 			}
 		}
