@@ -82,14 +82,13 @@ public class Needle : NetworkBehaviour {
 		if (isServer) { // THIS IS HOW THE SEASON ENDS & SOME OTHER STUFF
 			if (toMove > crossWidth) {	// has hit 1.0
 				rectTransform.anchoredPosition = Vector2.zero;
-				unitIndex = 0;
+				unitIndex = -1;
 				
 				foreach (Show show in Persistent.data.allShowsInPlay) {
 					show.screenedInstances = 0;
 				}
 				
 				RpcNewSeasonStartedTrigger();
-				RpcNewDayStartedTrigger(0);
 				RpcUpdateClientPos(0);
 			} else {
 				rectTransform.anchoredPosition = new Vector2(toMove, 0);

@@ -195,10 +195,10 @@ public class ShowInspector : MonoBehaviour {
 			for(int i = 0; i < show.avgRatings.Count; i++) {
 				keys.Add("Showing " + (i + 1));
 
-				under18Shares.Add(show.avgRatings[i].ratingsUnder18 / show.totalRatings[i].ratingsUnder18);
-				age18To34Shares.Add(show.avgRatings[i].ratings18To34 / show.totalRatings[i].ratings18To34);
-				age35To55Shares.Add(show.avgRatings[i].ratings35To55 / show.totalRatings[i].ratings35To55);
-				age55PlusShares.Add(show.avgRatings[i].ratings55Plus / show.totalRatings[i].ratings55Plus);
+				under18Shares.Add((float)show.avgRatings[i].ratingsUnder18 / show.totalRatings[i].ratingsUnder18);
+				age18To34Shares.Add((float)show.avgRatings[i].ratings18To34 / show.totalRatings[i].ratings18To34);
+				age35To55Shares.Add((float)show.avgRatings[i].ratings35To55 / show.totalRatings[i].ratings35To55);
+				age55PlusShares.Add((float)show.avgRatings[i].ratings55Plus / show.totalRatings[i].ratings55Plus);
 			}
 		}
 
@@ -226,10 +226,10 @@ public class ShowInspector : MonoBehaviour {
 			for(int i = 0; i < show.avgRatings.Count; i++) {
 				keys.Add("Showing " + (i + 1));
 
-				under30KShares.Add(show.avgRatings[i].ratingsUnder30K / show.totalRatings[i].ratingsUnder30K);
-				income30To50KShares.Add(show.avgRatings[i].ratings30To50K / show.totalRatings[i].ratings30To50K);
-				income50To75KShares.Add(show.avgRatings[i].ratings50To75K / show.totalRatings[i].ratings50To75K);
-				income75KPlusShares.Add(show.avgRatings[i].ratings75KPlus / show.totalRatings[i].ratings75KPlus);
+				under30KShares.Add((float)show.avgRatings[i].ratingsUnder30K / show.totalRatings[i].ratingsUnder30K);
+				income30To50KShares.Add((float)show.avgRatings[i].ratings30To50K / show.totalRatings[i].ratings30To50K);
+				income50To75KShares.Add((float)show.avgRatings[i].ratings50To75K / show.totalRatings[i].ratings50To75K);
+				income75KPlusShares.Add((float)show.avgRatings[i].ratings75KPlus / show.totalRatings[i].ratings75KPlus);
 			}
 		}
 
@@ -255,8 +255,8 @@ public class ShowInspector : MonoBehaviour {
 			for(int i = 0; i < show.avgRatings.Count; i++) {
 				keys.Add("Showing " + (i + 1));
 
-				menShares.Add(show.avgRatings[i].ratingsWithMen / show.totalRatings[i].ratingsWithMen);
-				womenShares.Add(show.avgRatings[i].ratingsWithWomen / show.totalRatings[i].ratingsWithWomen);
+				menShares.Add((float)show.avgRatings[i].ratingsWithMen / show.totalRatings[i].ratingsWithMen);
+				womenShares.Add((float)show.avgRatings[i].ratingsWithWomen / show.totalRatings[i].ratingsWithWomen);
 			}
 		}
 
@@ -283,8 +283,8 @@ public class ShowInspector : MonoBehaviour {
 				print("Avg ratings cons = " + show.avgRatings[i].ratingsWithConservatives + " Total ratings cons = " + show.totalRatings[i].ratingsWithConservatives);
 				print("Avg ratings libs = " + show.avgRatings[i].ratingsWithLiberals + " Total ratings libs = " + show.totalRatings[i].ratingsWithLiberals);
 
-				conservativeShares.Add(show.avgRatings[i].ratingsWithConservatives / show.totalRatings[i].ratingsWithConservatives);
-				liberalShares.Add(show.avgRatings[i].ratingsWithLiberals / show.totalRatings[i].ratingsWithLiberals);
+				conservativeShares.Add((float)show.avgRatings[i].ratingsWithConservatives / show.totalRatings[i].ratingsWithConservatives);
+				liberalShares.Add((float)show.avgRatings[i].ratingsWithLiberals / show.totalRatings[i].ratingsWithLiberals);
 			}
 		}
 
@@ -309,9 +309,9 @@ public class ShowInspector : MonoBehaviour {
 			for(int i = 0; i < show.avgRatings.Count; i++) {
 				keys.Add("Showing " + (i + 1));
 
-				generalEdShares.Add(show.avgRatings[i].ratingsWithGeneralEd / show.totalRatings[i].ratingsWithGeneralEd);
-				undergradShares.Add(show.avgRatings[i].ratingsWithUndergrads / show.totalRatings[i].ratingsWithUndergrads);
-				gradShares.Add(show.avgRatings[i].ratingsWithGrads / show.totalRatings[i].ratingsWithGrads);
+				generalEdShares.Add((float)show.avgRatings[i].ratingsWithGeneralEd / show.totalRatings[i].ratingsWithGeneralEd);
+				undergradShares.Add((float)show.avgRatings[i].ratingsWithUndergrads / show.totalRatings[i].ratingsWithUndergrads);
+				gradShares.Add((float)show.avgRatings[i].ratingsWithGrads / show.totalRatings[i].ratingsWithGrads);
 			}
 		}
 

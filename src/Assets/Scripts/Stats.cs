@@ -227,7 +227,7 @@ public class Stats : NetworkBehaviour
             report.avgDevelopmentLabel.text = System.Math.Round(developmentCosts.Average(),2).ToString();
         }
 
-        if (spendingType == CreditType.Syndication)
+        if (spendingType == CreditType.Syndication || spendingType == CreditType.Maintenance)
         {
             if(difference > 0)
             {

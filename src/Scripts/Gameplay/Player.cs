@@ -63,8 +63,10 @@ public class Player : NetworkBehaviour {
 			Persistent.data.budgetDisplay.Initialize(this);
 			Persistent.data.networkName.onEndEdit.AddListener(CmdChangeNetworkName);
 		}
-		if (isLocalPlayer && NetworkServer.active) {
+		if (NetworkServer.active) {
 			Needle.NewSeasonStarted += NewSeasonStarted;
+		}
+		if (isLocalPlayer && NetworkServer.active) {
 			Needle.DayStarted += NewDayStarted;
 		}
 		yield return new WaitForSeconds(1f);

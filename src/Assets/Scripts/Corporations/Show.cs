@@ -382,7 +382,7 @@ public class Show : NetworkBehaviour {
     if (totalRatings.Count > historyLength) {
       totalRatings.RemoveAt(0);
     }
-    int unitIndex = Persistent.data.needle.unitIndex-1;
+    int unitIndex = (Persistent.data.needle.unitIndex + 335) % 336;
     ShowInSchedule sink = owner.schedule.units[unitIndex].showOnSchedule;
     if (sink) {
       sink.LogRatings(averageRating, totalRating);
