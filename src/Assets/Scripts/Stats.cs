@@ -265,7 +265,7 @@ public class Stats : NetworkBehaviour
     public void FccFined(Show finedForShow)
     {
         // If I was fined then log it.
-        if(finedForShow.isMine)
+        if(finedForShow.ownerId == thisPlayer.netId)
         {
             numTimesFinedByFcc++;
         }

@@ -59,6 +59,7 @@ public class ShowEventInspector : MonoBehaviour
                 List<SetEffectVar> variables = option.varsToSetPerEffect[j].vars;
                 foreach (SetEffectVar setVar in variables)
                 {
+                    instance[setVar.varName] = setVar.valueToSet;
                     processedDescription = processedDescription.Replace('*' + setVar.varName + '*', instance[setVar.varName]);
                 }
             }
