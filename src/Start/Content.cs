@@ -186,14 +186,14 @@ public static class Content {
 		List<Corporation> corps = data.corpCollection.corporations;
 
 		Corporation lakeside = Corp(corps, "Lakeside Broadcasting", "A careful regional network that just wants to stay in the black.",
-			new Color(0.2f, 0.5f, 0.8f), 14f, 1, 0.2f, Curve(0, 1f, 35, 1.05f, 75, 0.95f), Curve(0, 0.9f, 50, 1f, 100, 1.1f),
+			new Color(0.2f, 0.5f, 0.8f), 14f, 1, 0.2f, Ui.Curve(0, 1f, 35, 1.05f, 75, 0.95f), Ui.Curve(0, 0.9f, 50, 1f, 100, 1.1f),
 			perks["Investor Backing"], perks["Government Levy"]);
 		lakeside.conditions.Add(Part<BudgetTargetCondition>(c => {
 			c.numSeasonsBeforeVictory = 1; c.idealBudget = 5f;
 		}));
 
 		Corporation crown = Corp(corps, "Crown Pictures", "A film studio's network: prestige, polish and ratings.",
-			new Color(0.7f, 0.55f, 0.1f), 15f, 1, 0.3f, Curve(0, 0.9f, 25, 1.2f, 55, 1f, 75, 0.85f), Curve(0, 0.85f, 50, 1f, 100, 1.25f),
+			new Color(0.7f, 0.55f, 0.1f), 15f, 1, 0.3f, Ui.Curve(0, 0.9f, 25, 1.2f, 55, 1f, 75, 0.85f), Ui.Curve(0, 0.85f, 50, 1f, 100, 1.25f),
 			perks["Focus Groups"], perks["Prestige Drama"], perks["Critical Darling"]);
 		crown.conditions.Add(Part<HighestRatingsCondition>(c => {
 			c.enumFlags = new bool[Enum.GetValues(typeof(Show.Type)).Length];
@@ -211,13 +211,13 @@ public static class Content {
 		}));
 
 		Corporation blackrock = Corp(corps, "Blackrock Holdings", "A conglomerate that measures everything in dollars, yours and others'.",
-			new Color(0.25f, 0.25f, 0.25f), 12f, 2, 0.3f, Curve(0, 0.8f, 35, 1.1f, 55, 1.2f, 75, 1f), Curve(0, 0.8f, 75, 1.2f, 100, 1.3f),
+			new Color(0.25f, 0.25f, 0.25f), 12f, 2, 0.3f, Ui.Curve(0, 0.8f, 35, 1.1f, 55, 1.2f, 75, 1f), Ui.Curve(0, 0.8f, 75, 1.2f, 100, 1.3f),
 			perks["Debt Collector"], perks["Cost Controls"], perks["Deep Pockets"]);
 		blackrock.conditions.Add(Part<MostMoneyCondition>(c => c.numSeasonsBeforeVictory = 3));
 		blackrock.conditions.Add(Part<EnemiesUnderBudgetCondition>(c => c.percentOfOtherPlayersUnderBudget = 50));
 
 		Corporation sunrise = Corp(corps, "Sunrise Family Network", "Wholesome programming that grows with its audience.",
-			new Color(0.95f, 0.6f, 0.2f), 16f, 1, 0.2f, Curve(0, 1.2f, 18, 1f, 55, 1f, 75, 1.1f), Curve(0, 1.1f, 50, 1f, 100, 0.9f),
+			new Color(0.95f, 0.6f, 0.2f), 16f, 1, 0.2f, Ui.Curve(0, 1.2f, 18, 1f, 55, 1f, 75, 1.1f), Ui.Curve(0, 1.1f, 50, 1f, 100, 0.9f),
 			perks["Loyal Audiences"], perks["Severance Clause"]);
 		sunrise.conditions.Add(Part<MaintainShowsCondition>(c => {
 			c.numDifferentShowsOnSchedule = 3; c.numSeasonsToKeepShowsOnSchedule = 2;
@@ -227,7 +227,7 @@ public static class Content {
 		}));
 
 		Corporation shock = Corp(corps, "Shock TV", "Loud, cheap and proud of every complaint it gets.",
-			new Color(0.8f, 0.1f, 0.3f), 13f, 2, 0.4f, Curve(0, 1f, 18, 1.3f, 34, 1.1f, 75, 0.8f), Curve(0, 1.1f, 50, 1f, 100, 0.9f),
+			new Color(0.8f, 0.1f, 0.3f), 13f, 2, 0.4f, Ui.Curve(0, 1f, 18, 1.3f, 34, 1.1f, 75, 0.8f), Ui.Curve(0, 1.1f, 50, 1f, 100, 0.9f),
 			perks["Meddling Board"], perks["Probation"], perks["Unpredictable Talent"]);
 		shock.conditions.Add(Part<FccFinesCondition>(c => {
 			c.numFines = 1; c.lessNotMore = false; c.numSeasonsBeforeVictory = 1;
@@ -248,14 +248,6 @@ public static class Content {
 		corp.startingCharacteristics.AddRange(starting);
 		corps.Add(corp);
 		return corp;
-	}
-
-	static AnimationCurve Curve(params float[] timeValue) {
-		Keyframe[] keys = new Keyframe[timeValue.Length / 2];
-		for (int i = 0; i < keys.Length; i++) {
-			keys[i] = new Keyframe(timeValue[2 * i], timeValue[2 * i + 1]);
-		}
-		return new AnimationCurve(keys);
 	}
 
 	static void AddEvents(List<ShowEvent> showEvents, List<ShowEvent> globalEvents) {
@@ -442,7 +434,7 @@ public static class Content {
 	}
 
 	static T Prefab<T>(string name, Action<T> set) where T : Component {
-		T c = GameObject.CreatePrefab(name).AddComponent<T>();
+		T c = Ui.Prefab<T>(name);
 		if (set != null) {
 			set(c);
 		}
