@@ -38,6 +38,9 @@ public class NewCorporationSelection : MonoBehaviour, IAnimatable {
 	}
 
 	public void InspectExistingCorporation(CorporationInstance instance) {
+		if (!Player.local.corpInstance) {
+			return;
+		}
 		Clear();
 		AddInspector().GenerateInspector(instance);
 		Animate.FadeAndScaleIn(opacity, root, this, 0.25f);

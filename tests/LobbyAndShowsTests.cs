@@ -1,8 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -50,6 +53,14 @@ public class LobbyAndShowsTests {
 		Assert.Equal(7778, NetworkManager.singleton.networkPort);
 		Assert.Contains("Connecting to 127.0.0.1:7778", said);
 		Assert.Equal("", Play.Errors());
+
+		// Started afresh, the lobby has run its first frame before the first typed line: its shown values are played
+		Play.Lobby();
+		((IDictionary)typeof(PlayerPrefs).GetField("ints", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+		Console.SetIn(new StringReader("click HostLAN\nwait 1"));
+		typeof(Game).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+		Assert.Equal(3, Persistent.data.players.Count);
+		Assert.Equal(1, PlayerPrefs.GetInt("botDifficulty"));
 	}
 
 	[Fact]
@@ -75,6 +86,10 @@ public class LobbyAndShowsTests {
 		Play.Do("click AdsByIncome#2");
 		Assert.Contains("[graph] Advertising by income: 0K ", Play.Do("screen Chart"));
 
+		// Inspecting a network before choosing leaves the offers
+		Play.Do("click NetworkLabel#1");
+		Play.Do("click NetworkLabel#2");
+		Assert.Equal(offered, Offered());
 		int k = offered.FindIndex(corporation => !corporation.startingCharacteristics.Any(c => c is MultStartingBudget));
 		Play.Do("click Choose#" + (k + 1));
 		Play.Wait(1f);

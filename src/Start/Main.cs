@@ -12,6 +12,7 @@ public static class Game {
 
 	static void Main() {
 		Start();
+		Window.Pass(Time.deltaTime);
 		Window.Run(Console.In);
 	}
 }
