@@ -25,6 +25,12 @@ public class BroadcastTests {
 		Play.Wait(units * Play.season / 336);
 	}
 
+	static void WaitUntil(int unit) {
+		while (needle.unitIndex < unit) {
+			Play.Wait(0.05f);
+		}
+	}
+
 	// Hosts and notes every change of the local budget, its type and by how much, in the order made:
 	// noted before the corporation's characteristics answer a change with one of their own
 	static Player Host(int bots, out List<KeyValuePair<Stats.CreditType, float>> changes) {
@@ -66,16 +72,25 @@ public class BroadcastTests {
 	[Fact]
 	public void BroadcastingAWeekBringsRatingsAdsDaysAndASeason() {
 		Player player = Host(1, out var changes);
-		Show show = Play.Buy();
+		Show show = Play.Buy(), late = Play.Buy();
 		var days = new List<int>();
 		Needle.DayStarted += days.Add;
-		Schedule(show, 30);
+		int unit = Schedule(show, 30);
+		Play.Do("drag " + Play.NameOf(late) + " " + Play.Unit(95));
 		float appeal = show.appeal18To34 + show.appealToWomen;
-		WaitUnits(31 + show.duration);
+		WaitUntil(unit);
+		// A rival's ratings don't name the local network's shows
+		Persistent.data.chartDisplay.highestRatedShowLabel.text = "N/A";
+		player.playerGroup[1].stats.LogRatings(new Ratings { rawRatings = ushort.MaxValue });
+		Assert.Equal("N/A", Persistent.data.chartDisplay.highestRatedShowLabel.text);
+		WaitUnits(1 + show.duration);
 		Assert.True(show.avgRatings.Single().rawRatings > 0);
 		Assert.NotEqual(appeal, show.appeal18To34 + show.appealToWomen);
 		Assert.Contains(changes, change => change.Key == Stats.CreditType.Advertising && change.Value > 0);
-		Play.Wait(Play.season - 10f);
+		// A show cancelled while on air at 11:30pm: the next day still starts
+		WaitUntil(95);
+		Play.Do("click CancelShow#2");
+		Play.Wait(Play.season - 40f);
 		Assert.True(player.stats.avgRatings.Single().rawRatings > 0);
 		Assert.Single(player.stats.incomePerSeason);
 		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 0 }, days);
@@ -188,6 +203,9 @@ public class BroadcastTests {
 		string log = Play.Do("wait 55");
 		Assert.Equal(2, player.playerGroup.Count(member => member.bot && member.ownedShows.Any() && member.showsOnSchedule.Any()));
 		Assert.Contains("is a bot, so sending event selection to AI", log);
+		// A bot's shows on air record its own ratings
+		Play.Wait(Play.season);
+		Assert.Contains(player.playerGroup.Where(member => member.bot).SelectMany(member => member.ownedShows), show => show.avgRatings.Any(ratings => ratings.rawRatings > 0));
 		Assert.Equal("", Play.Errors());
 	}
 

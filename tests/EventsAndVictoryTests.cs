@@ -176,6 +176,14 @@ public class EventsAndVictoryTests {
 	public void EventsForcedOnOtherPlayersReachABotThatAnswers() {
 		Play.Host(1);
 		Player bot = data.players.First(p => p.bot);
+		// A bot licensing its whole lineup doesn't touch the local network's shows
+		Show show = Play.Buy();
+		int merch = Count(show, "Merchandised");
+		ShowEvent offer = Event("Merchandising Offer");
+		offer.optionEffects.RemoveAll(option => !(option.list.FirstOrDefault() is AddCharToAllShowsOption));
+		((AddCharToAllShowsOption)offer.optionEffects[0].list[0]).randomChance = 1f;
+		bot.bot.InspectEvent(offer);
+		Assert.Equal(merch, Count(show, "Merchandised"));
 		Inspect("Rivals Get Careless");
 		float budget = bot.budget;
 		Play.Do("click Option(Clone)#1");
@@ -305,6 +313,12 @@ public class EventsAndVictoryTests {
 		Play.Wait(Play.season);
 		Assert.Equal(-0.8f * show.maintenanceCost, changes.Where(c => c.type == Credit.Maintenance).Sum(c => c.by), 4);
 		Assert.Equal("", Play.Errors());
+
+		// Probation's first season is compared with the budget the game started with: a losing one tightens it
+		player = Pick("Shock TV", () => Prefab<Probation>("Probation").chanceToChangeProbationLevel = 1f);
+		Play.Buy();
+		Play.Wait(Play.season);
+		Assert.Equal(0.6f, player.corpInstance.characteristics.OfType<Probation>().Single().probationThreat, 4);
 	}
 
 	[Fact]
@@ -318,6 +332,18 @@ public class EventsAndVictoryTests {
 		WaitDay();
 		Assert.Equal(2, changes.Count(c => c.type == Credit.Investment && c.by > 0f));
 		Assert.Single(changes, c => c.type == Credit.Press && c.by > 0f);
+		// A bot's characteristics act on its own shows: no pay for the local network's, no change to them
+		Player bot = data.players.First(p => p.bot);
+		foreach (Show own in bot.ownedShows) {
+			own.quality = 0f;
+		}
+		Give(bot, "Severance Clause");
+		float budget = bot.budget;
+		Prefab<IncomeFromCriticalReception>("Critical Darling").OnDayStarted(1, bot);
+		Prefab<ModifyQuality>("Unpredictable Talent").OnSeasonStarted(bot);
+		Assert.Equal(2f, show.quality);
+		Play.Do("click CancelShow#1");
+		Assert.Equal(budget, bot.budget);
 		Assert.Equal("", Play.Errors());
 	}
 
@@ -368,7 +394,7 @@ public class EventsAndVictoryTests {
 	}
 
 	[Fact]
-	public void LakesideWinsAfterASeasonOnBudget() {
+	public void LakesideWinsOnceAfterASeasonOnBudget() {
 		Player player = Pick("Lakeside Broadcasting");
 		Play.Wait(Play.season);
 		Assert.Equal(1f, player.corpInstance.victoryProgress);
@@ -376,6 +402,14 @@ public class EventsAndVictoryTests {
 		Play.Do("click NetworkLabel#1");
 		Play.Wait(1f);
 		Assert.Contains("Victory progress: 100%", Play.Do("screen CorporationSelection"));
+		Play.Wait(Play.season);
+		Assert.Equal(1, player.corpInstance.victoryPlace);
+		Assert.Equal(1, data.gameState.victoryCount);
+		// A condition counts at most its ten points: Shock TV's fines alone don't win
+		Corporation shock = data.corpCollection.corporations.Single(c => c.corpName == "Shock TV");
+		player.stats.numTimesFinedByFcc = 2;
+		shock.CheckForVictory(player);
+		Assert.Equal(0.5f, shock.CheckForVictory(player));
 		Assert.Equal("", Play.Errors());
 	}
 
@@ -384,6 +418,11 @@ public class EventsAndVictoryTests {
 		Player player = Play.Host(2);
 		Player[] others = data.players.Where(p => p != player).ToArray();
 		var growth = Condition<GrowthCondition>();
+		// Scored for a bot, the bot's own shows count
+		others[0].CmdBuyShow(0, new int[0], new ShowPurchaseOptions());
+		GrowthCondition fresh = new GameObject("Growth").AddComponent<GrowthCondition>();
+		fresh.numSeasonsBeforeVictory = 1;
+		Assert.Equal(10, fresh.VictoryPointsMet(others[0]));
 		Play.Buy();
 		player.budget = 10f;
 		Assert.Equal(0, growth.VictoryPointsMet(player));

@@ -118,7 +118,7 @@ public class Needle : NetworkBehaviour {
 				
 				foreach (var show in showsPrevOnAir) { // shows that just went off air
 					if (!show) { 
-						return;
+						continue;
 					}
 					show.screenedInstances = show.screenedInstances + 1;
 					

@@ -21,7 +21,7 @@ public class AddCharToAllShowsOption : EventEffect
 
         if (index != -1)
         {
-            foreach (Show show in Persistent.data.myShowsInPlay)
+            foreach (Show show in player.ownedShows)
             {
                 if (Random.value < this.randomChance) {
                     player.CmdAddCharacteristicToShow(show.gameObject, index);

@@ -10,7 +10,7 @@ public class CancelShowEffect : CorporationCharacteristic
 
 	public override void ShowCancelled(Show showCancelled, Player player)
 	{
-		if (!mustBeMine || showCancelled.isMine)
+		if (!mustBeMine || showCancelled.ownerId == player.netId)
 		{
 			if (flatBonus > 0)
 			{

@@ -19,7 +19,7 @@ public class GrowthCondition : CorporationCondition
 	public override int VictoryPointsMet(Player player)
 	{
 		float budget = player.budget;
-		int showCount = Persistent.data.myShowsInPlay.Count;
+		int showCount = player.ownedShows.Count;
 
 		int numGrowthMade = 0;
 

@@ -7,19 +7,19 @@ public class IncomeFromCriticalReception : GradualIncomeCorp
 	public override void OnDayStarted(int day, Player player)
 	{
 		float value = UnityEngine.Random.Range(incomePerDayMin, incomePerDayMax);
-		player.CmdIncrementBudget(value * QualifiedShows(), Stats.CreditType.Press);
+		player.CmdIncrementBudget(value * QualifiedShows(player), Stats.CreditType.Press);
 	}
 
 	public override void OnSeasonStarted(Player player)
 	{
 		float value = UnityEngine.Random.Range(incomePerSeasonMin, incomePerSeasonMax);
-		player.CmdIncrementBudget(value * QualifiedShows(), Stats.CreditType.Press);
+		player.CmdIncrementBudget(value * QualifiedShows(player), Stats.CreditType.Press);
 	}
 
-	private int QualifiedShows()
+	private int QualifiedShows(Player player)
 	{
 		int qShows = 0;
-		foreach (Show show in Persistent.data.myShowsInPlay)
+		foreach (Show show in player.ownedShows)
 		{
 			if (show.criticalReception > numStarsRequired)
 			{

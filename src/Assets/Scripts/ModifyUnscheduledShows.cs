@@ -9,7 +9,7 @@ public class ModifyQuality : CorporationCharacteristic
 
 	public override void OnSeasonStarted(Player player)
 	{
-		foreach (var show in Persistent.data.myShowsInPlay)
+		foreach (var show in player.ownedShows)
 		{
 			if (typeToModify == Show.Type.none || show.type == typeToModify)
 			{

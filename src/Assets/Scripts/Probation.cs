@@ -18,6 +18,11 @@ public class Probation : CorporationCharacteristic
 		get { return probationLevel / (float)maxProbationLevel; }
 	}
 
+	public override void OnGameStarted(Player player)
+	{
+		prevBudget = player.budget;
+	}
+
 	public override void OnSeasonStarted(Player player)
 	{
 		if (player.budget - prevBudget < -probationCeiling && Random.value < chanceToChangeProbationLevel)

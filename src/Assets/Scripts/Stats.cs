@@ -110,7 +110,7 @@ public class Stats : NetworkBehaviour
 
         foreach (var show in shows)
         {
-            if (show.isMine)
+            if (show.isMine && thisPlayer.isLocalPlayer)
             {
                 current = show;
             }

@@ -265,7 +265,7 @@ public class Player : NetworkBehaviour {
 	public void RpcDeliverRatings(Ratings deliveredRatings) {
 		RatingsLoggedEvent(deliveredRatings);
 		foreach(Show show in Persistent.data.GetAllShowsOnAir()) {
-			if(show.isMine) {
+			if(show.ownerId == netId) {
 				show.LogRatings(deliveredRatings);
 			}
 		}
@@ -290,7 +290,7 @@ public class Player : NetworkBehaviour {
 	[Command]
 	public void CmdSetVictoryProgress(float progress) {
 		corpInstance.victoryProgress = progress;
-		if(progress >= 1f) {
+		if(progress >= 1f && corpInstance.victoryPlace == 0) {
 			Persistent.data.gameState.victoryCount = Persistent.data.gameState.victoryCount + 1;
 			corpInstance.victoryPlace = Persistent.data.gameState.victoryCount;
 			Persistent.data.victoryScreen.DeclareVictory(networkName, corpInstance);
