@@ -56,6 +56,108 @@ public static class Content {
 		shows.Add(Record("Morning Coffee", "Morning Show", Show.Type.talk, 2, 5, 1.5f, 0.4f, 0.5f, 1f, 0.1f,
 			"Cooking, gossip and the weather with three cheerful hosts.",
 			0.2f, 0.4f, 0.7f, 0.8f, 0.3f, 0.9f, 0.7f, 0.5f, 0.4f, 0.6f, 0.7f, 0.6f, 0.5f, 0.7f, 0.5f, 0.7f));
+		shows.Add(Record("Roommates Wanted", "Sitcom", Show.Type.comedy, 1, 5, 1.5f, 0.4f, 0.5f, 2f, 0.2f,
+			"Three friends, two bedrooms and one very patient landlord.",
+			0.5f, 0.9f, 0.5f, 0.2f, 0.5f, 0.7f, 0.6f, 0.8f, 0.5f, 0.7f, 0.6f, 0.5f, 0.4f, 0.4f, 0.7f, 0.3f));
+		shows.Add(Record("The Hendersons", "Family Sitcom", Show.Type.comedy, 1, 5, 2f, 0.5f, 0.6f, 3f, 0f,
+			"A suburban family that agrees on nothing but dinner.",
+			0.7f, 0.5f, 0.8f, 0.6f, 0.5f, 0.7f, 0.7f, 0.5f, 0.5f, 0.6f, 0.7f, 0.7f, 0.5f, 0.7f, 0.5f, 0.7f));
+		shows.Add(Record("Open Mic Saturday", "Stand-Up", Show.Type.comedy, 2, 3, 1f, 0.3f, 0.4f, 1f, 0.6f,
+			"Up-and-coming comics get ten minutes and no mercy.",
+			0.2f, 0.9f, 0.6f, 0.2f, 0.7f, 0.5f, 0.6f, 0.8f, 0.6f, 0.6f, 0.6f, 0.5f, 0.5f, 0.3f, 0.8f, 0.2f));
+		shows.Add(Record("Town Council", "Mockumentary", Show.Type.comedy, 1, 4, 2.5f, 0.6f, 0.7f, 2.5f, 0.1f,
+			"Cameras follow the most quarrelsome town council in the state.",
+			0.3f, 0.8f, 0.7f, 0.4f, 0.6f, 0.6f, 0.5f, 0.8f, 0.8f, 0.4f, 0.6f, 0.7f, 0.7f, 0.5f, 0.7f, 0.4f));
+		shows.Add(Record("Harbor Lights", "Soap Opera", Show.Type.drama, 1, 6, 1.5f, 0.4f, 0.6f, 2f, 0.1f,
+			"Old money, new secrets and a wedding every other week.",
+			0.2f, 0.5f, 0.7f, 0.8f, 0.2f, 1f, 0.8f, 0.4f, 0.3f, 0.7f, 0.7f, 0.5f, 0.4f, 0.6f, 0.5f, 0.6f));
+		shows.Add(Record("Courtroom Seven", "Legal Drama", Show.Type.drama, 2, 3, 3f, 0.9f, 1.1f, 3f, 0.2f,
+			"A public defender who never takes a plea.",
+			0.1f, 0.6f, 0.8f, 0.7f, 0.6f, 0.7f, 0.5f, 0.7f, 0.9f, 0.4f, 0.6f, 0.7f, 0.8f, 0.5f, 0.7f, 0.5f));
+		shows.Add(Record("Frontier Law", "Western", Show.Type.drama, 2, 3, 3.5f, 1.2f, 1.3f, 2.5f, 0.3f,
+			"A sheriff keeps the peace in a railroad town that doesn't want it.",
+			0.3f, 0.5f, 0.7f, 0.8f, 0.8f, 0.4f, 0.7f, 0.4f, 0.4f, 0.6f, 0.7f, 0.6f, 0.5f, 0.9f, 0.3f, 0.6f));
+		shows.Add(Record("Deep Orbit", "Science Fiction", Show.Type.drama, 2, 3, 4f, 1.5f, 1.5f, 3f, 0.2f,
+			"The crew of a mining ship finds something that wasn't lost.",
+			0.6f, 0.9f, 0.6f, 0.2f, 0.8f, 0.4f, 0.5f, 0.9f, 0.8f, 0.5f, 0.6f, 0.6f, 0.6f, 0.4f, 0.6f, 0.3f));
+		shows.Add(Record("Night Desk", "Late News", Show.Type.news, 1, 6, 1f, 0.2f, 0.3f, 0.5f, 0f,
+			"The last headlines of the day, read by the calmest voice in town.",
+			0.1f, 0.4f, 0.6f, 0.8f, 0.6f, 0.5f, 0.6f, 0.6f, 0.7f, 0.5f, 0.6f, 0.6f, 0.7f, 0.6f, 0.6f, 0.5f));
+		shows.Add(Record("The Inquiry", "News Magazine", Show.Type.news, 2, 2, 2f, 0.6f, 0.8f, 1.5f, 0.2f,
+			"Reporters chase one story a week until someone answers.",
+			0.1f, 0.4f, 0.8f, 0.9f, 0.6f, 0.6f, 0.5f, 0.7f, 0.9f, 0.4f, 0.6f, 0.7f, 0.8f, 0.6f, 0.7f, 0.5f));
+		shows.Add(Record("Closing Bell", "Business News", Show.Type.news, 1, 5, 1f, 0.3f, 0.4f, 1f, 0f,
+			"Stocks, deals and the people behind them.",
+			0f, 0.4f, 0.8f, 0.7f, 0.7f, 0.4f, 0.4f, 0.6f, 0.9f, 0.2f, 0.4f, 0.7f, 1f, 0.7f, 0.5f, 0.5f));
+		shows.Add(Record("First Light News", "Morning News", Show.Type.news, 2, 6, 1.5f, 0.3f, 0.4f, 1f, 0f,
+			"Traffic, weather and the overnight headlines before work.",
+			0.1f, 0.5f, 0.8f, 0.7f, 0.6f, 0.6f, 0.7f, 0.5f, 0.6f, 0.5f, 0.7f, 0.7f, 0.6f, 0.6f, 0.6f, 0.5f));
+		shows.Add(Record("Midnight Manor", "Horror Film", Show.Type.movie, 4, 2, 3f, 1f, 0.8f, 1.5f, 0.5f,
+			"Six friends inherit a house that wants them to stay.",
+			0.4f, 1f, 0.5f, 0.2f, 0.6f, 0.6f, 0.7f, 0.7f, 0.4f, 0.6f, 0.6f, 0.5f, 0.4f, 0.3f, 0.6f, 0.2f));
+		shows.Add(Record("The Quiet Year", "Period Drama", Show.Type.movie, 4, 2, 4f, 1.5f, 1f, 2f, 0f,
+			"A country doctor and the winter that changed her village.",
+			0.1f, 0.4f, 0.7f, 0.9f, 0.3f, 0.8f, 0.5f, 0.6f, 0.9f, 0.4f, 0.5f, 0.7f, 0.8f, 0.6f, 0.6f, 0.6f));
+		shows.Add(Record("Galaxy Pups", "Animated Feature", Show.Type.movie, 3, 2, 3f, 1f, 0.7f, 2f, 0f,
+			"Four puppies stow away on a rocket to the moon.",
+			1f, 0.5f, 0.6f, 0.3f, 0.5f, 0.6f, 0.6f, 0.5f, 0.5f, 0.6f, 0.6f, 0.6f, 0.5f, 0.6f, 0.6f, 0.7f));
+		shows.Add(Record("The Vault Job", "Crime Thriller", Show.Type.movie, 3, 2, 3.5f, 1.2f, 0.9f, 1.5f, 0.3f,
+			"Five thieves, one bank and a plan with no room for error.",
+			0.3f, 0.9f, 0.7f, 0.4f, 0.8f, 0.5f, 0.7f, 0.6f, 0.5f, 0.6f, 0.7f, 0.6f, 0.5f, 0.5f, 0.6f, 0.3f));
+		shows.Add(Record("Total Ab Blaster", "Fitness Gear", Show.Type.infomercial, 1, 6, 1f, 0.2f, 0.3f, 1f, 0.1f,
+			"Six-pack abs in six minutes a day, or your money back.",
+			0.3f, 0.6f, 0.5f, 0.3f, 0.6f, 0.5f, 0.8f, 0.4f, 0.2f, 0.7f, 0.6f, 0.4f, 0.3f, 0.5f, 0.5f, 0.4f));
+		shows.Add(Record("Shine Supreme", "Cleaning Products", Show.Type.infomercial, 1, 6, 1f, 0.2f, 0.2f, 0.5f, 0f,
+			"One spray lifts stains, rust and, apparently, spirits.",
+			0.1f, 0.3f, 0.6f, 0.8f, 0.3f, 0.8f, 0.8f, 0.3f, 0.2f, 0.8f, 0.7f, 0.4f, 0.2f, 0.6f, 0.4f, 0.6f));
+		shows.Add(Record("Real Estate Riches", "Get Rich Quick", Show.Type.infomercial, 2, 5, 1.5f, 0.3f, 0.3f, 1f, 0.4f,
+			"A man in a rented mansion explains how to buy one with no money down.",
+			0.1f, 0.5f, 0.6f, 0.6f, 0.6f, 0.5f, 0.8f, 0.4f, 0.2f, 0.8f, 0.7f, 0.4f, 0.2f, 0.6f, 0.3f, 0.5f));
+		shows.Add(Record("Hoops Tonight", "Basketball", Show.Type.sports, 2, 3, 2.5f, 0.7f, 1f, 1f, 0.1f,
+			"Two rivals, four quarters and a buzzer-beater, live.",
+			0.7f, 0.9f, 0.6f, 0.3f, 0.9f, 0.5f, 0.7f, 0.7f, 0.5f, 0.7f, 0.7f, 0.6f, 0.5f, 0.5f, 0.6f, 0.4f));
+		shows.Add(Record("Diamond Classic", "Baseball", Show.Type.sports, 4, 2, 3f, 0.8f, 1.2f, 1f, 0f,
+			"Nine innings of summer from the old ballpark.",
+			0.5f, 0.6f, 0.8f, 0.8f, 0.9f, 0.4f, 0.7f, 0.5f, 0.5f, 0.6f, 0.8f, 0.7f, 0.6f, 0.8f, 0.5f, 0.6f));
+		shows.Add(Record("Greens and Fairways", "Golf", Show.Type.sports, 4, 2, 2f, 0.5f, 0.8f, 0.5f, 0f,
+			"Eighteen holes, four leaders and one very long putt.",
+			0.1f, 0.3f, 0.7f, 0.9f, 0.8f, 0.3f, 0.4f, 0.5f, 0.8f, 0.2f, 0.4f, 0.7f, 1f, 0.8f, 0.4f, 0.6f));
+		shows.Add(Record("Slam Mania", "Pro Wrestling", Show.Type.sports, 2, 3, 1.5f, 0.4f, 0.6f, 1.5f, 0.6f,
+			"Heroes, villains and folding chairs under the lights.",
+			0.8f, 0.8f, 0.4f, 0.2f, 0.8f, 0.4f, 0.9f, 0.4f, 0.2f, 0.9f, 0.7f, 0.4f, 0.2f, 0.6f, 0.4f, 0.4f));
+		shows.Add(Record("Alphabet Farm", "Preschool", Show.Type.childrens, 1, 6, 1f, 0.2f, 0.3f, 1.5f, 0f,
+			"A cow, a goat and a talking tractor learn a letter a day.",
+			1f, 0.2f, 0.4f, 0.3f, 0.4f, 0.6f, 0.6f, 0.4f, 0.5f, 0.6f, 0.6f, 0.6f, 0.5f, 0.7f, 0.5f, 0.8f));
+		shows.Add(Record("Ninja Academy", "Action Cartoon", Show.Type.childrens, 1, 5, 1.5f, 0.4f, 0.5f, 2.5f, 0.1f,
+			"Four kids train in secret to protect their city.",
+			1f, 0.5f, 0.2f, 0.1f, 0.7f, 0.4f, 0.6f, 0.5f, 0.3f, 0.6f, 0.6f, 0.5f, 0.4f, 0.5f, 0.5f, 0.5f));
+		shows.Add(Record("Science Squad", "Educational", Show.Type.childrens, 1, 5, 1f, 0.3f, 0.3f, 1f, 0f,
+			"Explosions, slime and the reasons behind them.",
+			0.9f, 0.3f, 0.5f, 0.2f, 0.5f, 0.5f, 0.4f, 0.6f, 0.8f, 0.4f, 0.5f, 0.7f, 0.7f, 0.4f, 0.7f, 0.4f));
+		shows.Add(Record("Cartoon Carnival", "Cartoon Block", Show.Type.childrens, 2, 4, 2f, 0.5f, 0.6f, 2f, 0f,
+			"An hour of old favorites every weekend morning.",
+			1f, 0.4f, 0.4f, 0.3f, 0.5f, 0.5f, 0.7f, 0.4f, 0.3f, 0.7f, 0.6f, 0.5f, 0.4f, 0.6f, 0.5f, 0.6f));
+		shows.Add(Record("Kitchen Wars", "Cooking Competition", Show.Type.reality, 2, 3, 2f, 0.5f, 0.6f, 1.5f, 0.2f,
+			"Twelve chefs, one kitchen and a judge who hates everything.",
+			0.4f, 0.7f, 0.7f, 0.5f, 0.5f, 0.8f, 0.7f, 0.6f, 0.5f, 0.6f, 0.7f, 0.6f, 0.5f, 0.5f, 0.6f, 0.5f));
+		shows.Add(Record("Dream Home Rescue", "Home Makeover", Show.Type.reality, 1, 4, 1.5f, 0.4f, 0.5f, 1.5f, 0f,
+			"A crew of carpenters rebuilds a family's house in a week.",
+			0.3f, 0.5f, 0.8f, 0.7f, 0.5f, 0.8f, 0.8f, 0.4f, 0.4f, 0.7f, 0.8f, 0.6f, 0.4f, 0.7f, 0.5f, 0.7f));
+		shows.Add(Record("Big Break Live", "Talent Show", Show.Type.reality, 2, 2, 2.5f, 0.8f, 0.9f, 1f, 0.2f,
+			"Singers, jugglers and one dancing dog compete for a record deal.",
+			0.7f, 0.8f, 0.6f, 0.5f, 0.5f, 0.7f, 0.7f, 0.6f, 0.4f, 0.7f, 0.7f, 0.5f, 0.4f, 0.5f, 0.6f, 0.5f));
+		shows.Add(Record("Villa of Love", "Dating Show", Show.Type.reality, 1, 4, 1.5f, 0.4f, 0.5f, 1f, 0.6f,
+			"Ten singles, one villa and a vote every Friday.",
+			0.3f, 1f, 0.4f, 0.1f, 0.4f, 0.8f, 0.7f, 0.8f, 0.3f, 0.7f, 0.6f, 0.5f, 0.4f, 0.2f, 0.7f, 0.1f));
+		shows.Add(Record("Ask Doctor Linda", "Advice Show", Show.Type.talk, 1, 5, 1f, 0.3f, 0.4f, 1f, 0.2f,
+			"Callers bring their problems; the doctor brings no patience.",
+			0.1f, 0.5f, 0.7f, 0.7f, 0.3f, 0.9f, 0.8f, 0.5f, 0.4f, 0.7f, 0.7f, 0.5f, 0.4f, 0.6f, 0.5f, 0.6f));
+		shows.Add(Record("The Weekly Table", "Political Roundtable", Show.Type.talk, 2, 2, 1.5f, 0.4f, 0.5f, 0.5f, 0.3f,
+			"Four pundits, one table and no agreement in sight.",
+			0f, 0.3f, 0.7f, 0.9f, 0.7f, 0.5f, 0.5f, 0.6f, 0.9f, 0.4f, 0.6f, 0.7f, 0.8f, 0.8f, 0.8f, 0.6f));
+		shows.Add(Record("The Brenda Show", "Daytime Talk", Show.Type.talk, 1, 5, 1.5f, 0.4f, 0.5f, 1.5f, 0.5f,
+			"Paternity tests, surprise reunions and a studio audience that shouts.",
+			0.2f, 0.6f, 0.6f, 0.6f, 0.3f, 0.8f, 0.9f, 0.4f, 0.2f, 0.9f, 0.7f, 0.4f, 0.2f, 0.5f, 0.5f, 0.5f));
 	}
 
 	static ShowRecord Record(string name, string genre, Show.Type type, int duration, int fatigueThreshold,
@@ -359,7 +461,7 @@ public static class Content {
 		Var(o, 0, "mod18To34", "1.1");
 
 		ShowEvent turmoil = Event(globalEvents, "Market Turmoil", 10,
-			"Ad rates are swinging wildly this season, up for some viewers and down for others.");
+			"Ad rates have swung wildly, up for some viewers and down for others, and they won't swing back.");
 		Option(turmoil, "Brace for it", Part<ModifyAdRevenuesRandom>());
 
 		ShowEvent agency = Event(globalEvents, "Talent Agency Offer", 15,
