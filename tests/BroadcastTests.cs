@@ -186,6 +186,11 @@ public class BroadcastTests {
 		Play.Wait(0.6f);
 		float share = show.avgRatings[0].ratingsUnder18 / (float)show.totalRatings[0].ratingsUnder18;
 		Assert.Contains("Share Under 18: Showing 1 " + Format(share) + " |", Play.Do("screen Chart"));
+		// A second showing averages only its own ticks
+		show.LogRatings(new Ratings { rawRatings = 600 });
+		show.LogRatings(new Ratings { rawRatings = 800 });
+		show.RpcGoingOffAir();
+		Assert.Equal(700, show.avgRatings[1].rawRatings);
 		Play.Do("click CancelInspectedShow");
 		Play.Wait(0.1f);
 		Assert.DoesNotContain(show, player.ownedShows);

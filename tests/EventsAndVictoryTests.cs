@@ -443,6 +443,7 @@ public class EventsAndVictoryTests {
 		Assert.Equal(0, Condition<BudgetTargetCondition>().VictoryPointsMet(player));
 		Assert.Equal(0, Condition<EnemiesUnderBudgetCondition>().VictoryPointsMet(player));
 		var fines = Condition<FccFinesCondition>();
+		Assert.StartsWith("Attract more than 1 from", fines.info);
 		player.stats.numTimesFinedByFcc = 2;
 		Assert.Equal(10, fines.VictoryPointsMet(player));
 		player.stats.numTimesFinedByFcc = 1;

@@ -13,7 +13,7 @@ public class FccFinesCondition : CorporationCondition
 	{
 		get
 		{
-			return "Attract " + lessOrMoreThan + numFines + " from the FCC for " + numSeasonsBeforeVictory + " consecutive seasons.";
+			return "Attract " + lessOrMoreThan + " " + numFines + " from the FCC for " + numSeasonsBeforeVictory + " consecutive seasons.";
 		}
 	}
 

@@ -372,6 +372,7 @@ public class Show : NetworkBehaviour {
   [ClientRpc]
   public void RpcGoingOffAir() {
     Ratings averageRating = Ratings.GetAverage(ratingsThisShowing);
+    ratingsThisShowing.Clear();
     Ratings totalRating = Persistent.data.needle.currentRatings;
     avgRatings.Add(averageRating);
     totalRatings.Add(totalRating);
