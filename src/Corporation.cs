@@ -24,7 +24,8 @@ public class Corporation : MonoBehaviour {
 		int currentPts = 0;
 		foreach (var item in conditions) 
         {
-			currentPts += Mathf.Min(item.VictoryPointsMet(player), CorporationCondition.maxVictoryPts);
+			item.victoryPoints = item.VictoryPointsMet(player);
+			currentPts += Mathf.Min(item.victoryPoints, CorporationCondition.maxVictoryPts);
 		}
 		int maxPoints = conditions.Count * 10;
 		float percentVictory = (float)currentPts / Mathf.Max((float)maxPoints, 1);

@@ -7,6 +7,9 @@ using System.Linq;
 public class CorporationCondition : MonoBehaviour
 {
 	public const int maxVictoryPts = 10;
+	// The points met at the season's victory check: scored once a season, shown until the next
+	[HideInInspector]
+	public int victoryPoints;
 
 	public virtual string info { get { return string.Empty; } }
 
@@ -91,7 +94,7 @@ public class CorporationCondition : MonoBehaviour
 		float numerator = allRatingsCombined.Select(x => (float)x.rawRatings).DefaultIfEmpty().Average();
 		var allTotalRatingsCombined = showInSchedule.totalRatingsInThisSlot;
 		float denominator = allTotalRatingsCombined.Select(x => (float)x.rawRatings).DefaultIfEmpty().Average();
-		return numerator / denominator;
+		return denominator == 0 ? 0 : numerator / denominator;
 	}
 
 	/// <summary>
@@ -188,6 +191,6 @@ public class CorporationCondition : MonoBehaviour
 		float numerator = allRatingsCombined.Select(x => (float)x.rawRatings).DefaultIfEmpty().Average();
 		var allTotalRatingsCombined = show.totalRatings;
 		float denominator = allTotalRatingsCombined.Select(x => (float)x.rawRatings).DefaultIfEmpty().Average();
-		return numerator / denominator;
+		return denominator == 0 ? 0 : numerator / denominator;
 	}
 }

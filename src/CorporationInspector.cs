@@ -58,7 +58,7 @@ public class CorporationInspector : MonoBehaviour
 			label.text = entry.info;
 			if(instance)
 			{
-				label.text += " (" + ((entry.VictoryPointsMet(instance.player) / chartResolution) * 100f) + "%)";
+				label.text += " (" + (entry.victoryPoints * 100f / chartResolution) + "%)";
 			}
 			conditionEntries.Add(label);
 		}

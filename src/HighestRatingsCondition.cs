@@ -165,7 +165,7 @@ public class HighestRatingsCondition : CorporationCondition
 			bool outsideFlag = false;
 			foreach (var item in player.schedule.allShowsOnSchedule) 
 			{
-				if(daypartFlags[(int)item.daypart] == false)
+				if(item.linkedShow == show && daypartFlags[(int)item.daypart] == false)
 				{
 					outsideFlag = true;
 					break;
@@ -261,8 +261,8 @@ public class HighestRatingsCondition : CorporationCondition
 		{
 			numSeasonsRunning = 0;
 		}
-		print("Highest ratings condition satisfied by " + ((numSeasonsRunning * numShowsPassedMajority) / (numSeasonsBeforeVictory * numShowsRequiringMajority) * 10) + " pts");
-		return (int)((numSeasonsRunning * numShowsPassedMajority) / (numSeasonsBeforeVictory * numShowsRequiringMajority) * 10);
+		print("Highest ratings condition satisfied by " + (numSeasonsRunning * numShowsPassedMajority * 10 / (numSeasonsBeforeVictory * numShowsRequiringMajority)) + " pts");
+		return (int)(numSeasonsRunning * numShowsPassedMajority * 10 / (numSeasonsBeforeVictory * numShowsRequiringMajority));
 	}
 
 	public override List<float> ConsiderShows(List<ShowRecord> records) 

@@ -43,6 +43,6 @@ public class MaintainShowsCondition : CorporationCondition
 				showsSatisfied += 1;
 		}
 
-		return showsSatisfied / numDifferentShowsOnSchedule * 10;
+		return showsSatisfied * 10 / numDifferentShowsOnSchedule;
 	}
 }

@@ -29,7 +29,7 @@ public class MostMoneyCondition : CorporationCondition
 				numSeasonsRunning = 0;
 		}
 
-		return (int)(numSeasonsRunning / numSeasonsBeforeVictory) * 10;
+		return numSeasonsRunning * 10 / numSeasonsBeforeVictory;
 	}
 
 	public override List<float> ConsiderShows(List<ShowRecord> records) 

@@ -39,6 +39,6 @@ public class QualityCondition : CorporationCondition
 			filteredShows.Add(show);
 		}
 
-		return filteredShows.Count / numHighQualityShowsForVictory * 10;
+		return filteredShows.Count * 10 / numHighQualityShowsForVictory;
 	}
 }

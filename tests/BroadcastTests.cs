@@ -202,6 +202,11 @@ public class BroadcastTests {
 	[Fact]
 	public void BotsDevelopScheduleAndAnswerEvents() {
 		Player player = Play.Host(2);
+		// A show with no ratings yet, in its slot or at all, is weighed for rescheduling and cancelling
+		Schedule(Play.Buy(), 200);
+		Play.Wait(0.5f);
+		CorporationCondition condition = player.corpInstance.corporation.conditions[0];
+		Assert.DoesNotContain(condition.RescheduleUt(player).Concat(condition.CancelShowsUt(player)), float.IsNaN);
 		foreach (Player bot in player.playerGroup.Where(member => member.bot)) {
 			bot.chanceOfLocalEventPerDay = 1f;
 		}

@@ -128,6 +128,13 @@ public class EventsAndVictoryTests {
 		Assert.True(show.appealToMen > men);
 		Play.Wait(1f);
 		Assert.DoesNotContain("Option", Play.Do("screen Events"));
+		// Queued before another event, the chained event and its confirmation follow; closing them leaves the other
+		Inspect("Controversial Episode", show);
+		data.eventSelection.InspectEvent(Event("Surprise Audit"));
+		Play.Do("click Option(Clone)#3");
+		Assert.Matches("EventTitle#1: Apology Tour(.|\n)*EventTitle#2: Surprise Audit", Play.Do("screen Events"));
+		Play.Do("click Option(Clone)#1");
+		Assert.Matches("^ *EventTitle: Surprise Audit", Play.Do("screen Events"));
 		Assert.Equal("", Play.Errors());
 	}
 
@@ -399,9 +406,15 @@ public class EventsAndVictoryTests {
 		Play.Wait(Play.season);
 		Assert.Equal(1f, player.corpInstance.victoryProgress);
 		Assert.Contains("has won, in place 1!", Play.Do("screen Victory"));
-		Play.Do("click NetworkLabel#1");
-		Play.Wait(1f);
-		Assert.Contains("Victory progress: 100%", Play.Do("screen CorporationSelection"));
+		// Inspected twice, the condition shows the season's score both times
+		for (int i = 0; i < 2; i++) {
+			Play.Do("click NetworkLabel#1");
+			Play.Wait(1f);
+			Assert.Contains("Victory progress: 100%", Play.Do("screen CorporationSelection"));
+			Assert.Contains("consecutive seasons. (100%)", Play.Do("screen CorporationSelection"));
+			Play.Do("click CloseCorporations");
+			Play.Wait(1f);
+		}
 		Play.Wait(Play.season);
 		Assert.Equal(1, player.corpInstance.victoryPlace);
 		Assert.Equal(1, data.gameState.victoryCount);
@@ -425,7 +438,7 @@ public class EventsAndVictoryTests {
 		Assert.Equal(10, fresh.VictoryPointsMet(others[0]));
 		Play.Buy();
 		player.budget = 10f;
-		Assert.Equal(0, growth.VictoryPointsMet(player));
+		Assert.Equal(5, growth.VictoryPointsMet(player));
 		Play.Buy();
 		player.budget = 12f;
 		Assert.Equal(10, growth.VictoryPointsMet(player));
@@ -434,7 +447,7 @@ public class EventsAndVictoryTests {
 		others[0].budget = -1f;
 		others[1].budget = 3f;
 		var most = Condition<MostMoneyCondition>();
-		Assert.Equal(new[] { 0, 0, 10 }, Enumerable.Range(0, 3).Select(i => most.VictoryPointsMet(player)).ToArray());
+		Assert.Equal(new[] { 3, 6, 10 }, Enumerable.Range(0, 3).Select(i => most.VictoryPointsMet(player)).ToArray());
 		Assert.Equal(10, Condition<BudgetTargetCondition>().VictoryPointsMet(player));
 		Assert.Equal(10, Condition<EnemiesUnderBudgetCondition>().VictoryPointsMet(player));
 		player.budget = -4f;
@@ -461,7 +474,7 @@ public class EventsAndVictoryTests {
 		}
 		Assert.Equal(new[] { 10, 0 }, quality.Select(c => c.VictoryPointsMet(player)));
 		shows[0].quality = shows[1].quality = 0.3f;
-		Assert.Equal(new[] { 0, 10 }, quality.Select(c => c.VictoryPointsMet(player)));
+		Assert.Equal(new[] { 3, 10 }, quality.Select(c => c.VictoryPointsMet(player)));
 		for (int i = 0; i < 3; i++) {
 			Play.Do("drag " + Play.NameOf(shows[i]) + " " + Play.Unit(30 + 4 * i));
 		}
@@ -470,8 +483,11 @@ public class EventsAndVictoryTests {
 		Assert.Equal(new[] { 0, 10 }, new[] { maintain.VictoryPointsMet(player), maintain.VictoryPointsMet(player) });
 		Play.Do("drag Program(Clone)#1 Canvas");
 		Play.Wait(0.5f);
-		Assert.Equal(0, maintain.VictoryPointsMet(player));
+		Assert.Equal(6, maintain.VictoryPointsMet(player));
 
+		// A show scheduled outside the dayparts counted leaves only itself out
+		Play.Do("drag " + Play.NameOf(shows[0]) + " " + Play.Unit(2));
+		Play.Wait(0.5f);
 		var ratings = Condition<HighestRatingsCondition>();
 		Func<int, Ratings> raw = n => new Ratings { rawRatings = (ushort)n };
 		foreach (Show show in shows) {
@@ -479,6 +495,6 @@ public class EventsAndVictoryTests {
 			show.avgRatings.AddRange(new[] { raw(800), raw(800) });
 			show.totalRatings.AddRange(new[] { raw(1000), raw(1000) });
 		}
-		Assert.Equal(new[] { 0, 10 }, new[] { ratings.VictoryPointsMet(player), ratings.VictoryPointsMet(player) });
+		Assert.Equal(new[] { 5, 10 }, new[] { ratings.VictoryPointsMet(player), ratings.VictoryPointsMet(player) });
 	}
 }

@@ -28,8 +28,8 @@ public class BudgetTargetCondition : CorporationCondition
 			numSeasonsRunning = 0;
 		}
 
-		print("Budget target condition satisfied by " + ((numSeasonsRunning / numSeasonsBeforeVictory) * 10) + " points");
-		return (numSeasonsRunning / numSeasonsBeforeVictory) * 10;
+		print("Budget target condition satisfied by " + (numSeasonsRunning * 10 / numSeasonsBeforeVictory) + " points");
+		return numSeasonsRunning * 10 / numSeasonsBeforeVictory;
 	}
 
 	public override List<float> ConsiderShows(List<ShowRecord> records)

@@ -54,7 +54,7 @@ public class FccFinesCondition : CorporationCondition
 			}
 		}
 
-		return (numSeasonsRunning / numSeasonsBeforeVictory) * 10;
+		return numSeasonsRunning * 10 / numSeasonsBeforeVictory;
 	}
 
 	public override List<float> ConsiderShows(List<ShowRecord> records)

@@ -48,7 +48,7 @@ public class GrowthCondition : CorporationCondition
 		prevBudget = budget;
 		prevShowCount = showCount;
 
-		print("Growth condition satisfied by " + ((numSeasonsRunning / numSeasonsBeforeVictory) * 10) + " pts");
-		return (numSeasonsRunning / numSeasonsBeforeVictory) * 10;
+		print("Growth condition satisfied by " + (numSeasonsRunning * 10 / numSeasonsBeforeVictory) + " pts");
+		return numSeasonsRunning * 10 / numSeasonsBeforeVictory;
 	}
 }

@@ -384,6 +384,9 @@ public class Player : NetworkBehaviour {
 
 	[ClientRpc]
 	public void RpcLocalEvent(GameObject showObj, int eventIndex) {
+		if(!bot && !isLocalPlayer) {
+			return;
+		}
 		Show show = null;
 		if(showObj) {//null if forced on all other players
 			show = showObj.GetComponent<Show>();

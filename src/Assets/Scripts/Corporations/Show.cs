@@ -43,7 +43,7 @@ public class Show : NetworkBehaviour {
   public Player owner {
     get {
       if (_owner == null) {
-        _owner = ClientScene.FindLocalObject(ownerId).GetComponent<Player>();
+        _owner = ClientScene.FindLocalObject(ownerId)?.GetComponent<Player>();
         if (_owner == null)
           _owner = NetworkServer.FindLocalObject(ownerId).GetComponent<Player>();       
       }

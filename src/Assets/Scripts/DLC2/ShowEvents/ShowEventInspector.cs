@@ -26,7 +26,7 @@ public class ShowEventInspector : MonoBehaviour
             confirmationView.transform.SetParent(optionsParent, false);
             confirmationView.optionLabel.text = confirmation.buttonText;
             optionViews.Add(confirmationView);
-            confirmationView.button.onClick.AddListener(() => { if (!selectionList.animating) { selectionList.Dismiss(); ClearInstances(); } });
+            confirmationView.button.onClick.AddListener(() => { if (!selectionList.animating) { if (selectionList.inspectors.Count == 1) { selectionList.Dismiss(); } else { selectionList.inspectors.Remove(this); Destroy(gameObject); } ClearInstances(); } });
         }
         // If we have a new event to show, add it here
         if (eventToGenerate == null)
@@ -143,7 +143,7 @@ public class ShowEventInspector : MonoBehaviour
                             selectionList.Dismiss();
                         }
                     }
-                    else
+                    else if (option.nextEvent == null && (eventConf == null || string.IsNullOrEmpty(eventConf.body)))
                     {
                         selectionList.inspectors.Remove(this);
                         Destroy(gameObject);
