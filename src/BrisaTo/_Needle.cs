@@ -302,12 +302,12 @@ public class Needle : NetworkBehaviour {
 	[ClientRpc]
 	void RpcNewSeasonStartedTrigger() {
 		if (isClient) print("Calling new season started on client " + Time.time);
-		NewSeasonStarted();
+		if (NewSeasonStarted != null) NewSeasonStarted();
 	}
 	
 	[ClientRpc]
 	void RpcNewDayStartedTrigger(int dayStarted) {
-		DayStarted(dayStarted);
+		if (DayStarted != null) DayStarted(dayStarted);
 	}
 	
 	[ClientRpc]

@@ -21,7 +21,7 @@ public class ForceEventOnOtherPlayer : EventEffect
         }
         else
         {
-            Debug.LogError(player.corpInstance.corporation.corpName + " tried to force event on other player " + playerToForceEventUpon.name + " but event " + eventToForce.title + " was not found in collection.");
+            Debug.LogError(player.corpInstance.corporation.corpName + " tried to force event on other player " + (playerToForceEventUpon ? playerToForceEventUpon.name : "") + " but event " + eventToForce.title + " was not found in collection.");
         }
         
         base.OptionSelected(relevantShow);

@@ -158,7 +158,7 @@ public class GenerateCharts : MonoBehaviour
             seasonNames.Add("Season " + (i + 1));
         }
 
-        if (Player.local.stats.advertisingPerDay[0].Count > 0)
+        if (Player.local.stats.ratingsPerDay[0].Count > 0)
         {
             // Call the report generator with this data set. Try a stacked chart since we are putting multiple seasons per day.
             reportGenerator.GenerateStackedBarGraph("Ratings by day for the past " + Stats.historyLength + " seasons", daysOfTheWeek, seasonNames, ratings);

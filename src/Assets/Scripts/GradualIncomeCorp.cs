@@ -8,7 +8,7 @@ public class GradualIncomeCorp : CorporationCharacteristic
 	public float incomePerSeasonMin;
 	public float incomePerSeasonMax;
 	public int maxSeasons = -1;
-	int numSeasons = 0;
+	protected int numSeasons = 0;
 
 	public override void OnDayStarted(int day, Player player)
 	{

@@ -14,6 +14,9 @@ public class IncomeFromCriticalReception : GradualIncomeCorp
 	{
 		float value = UnityEngine.Random.Range(incomePerSeasonMin, incomePerSeasonMax);
 		player.CmdIncrementBudget(value * QualifiedShows(player), Stats.CreditType.Press);
+
+		if (maxSeasons > -1 && ++numSeasons >= maxSeasons)
+			player.corpInstance.RemoveCharacteristic(this);
 	}
 
 	private int QualifiedShows(Player player)

@@ -27,7 +27,7 @@ public class Probation : CorporationCharacteristic
 	{
 		if (player.budget - prevBudget < -probationCeiling && Random.value < chanceToChangeProbationLevel)
 		{
-			probationLevel++;
+			probationLevel = Mathf.Min(probationLevel + 1, maxProbationLevel);
 
 			// Let the dude know what's up
 			if (player.bot == false)

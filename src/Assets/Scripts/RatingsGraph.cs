@@ -134,6 +134,12 @@ public class RatingsReport : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        Needle.NewSeasonStarted -= NewSeasonStarted;
+        RatingsTypeButton.RatingsTypeChanged -= ToggleRatingsType;
+    }
+
     void ResetLine(int ratingsIndex)
     {
         RectTransform ratingsParent = ratingsParents[ratingsIndex];

@@ -178,8 +178,8 @@ public class Stats : NetworkBehaviour
         avgRatings.Add(Ratings.GetAverage(ratingsThisSeason));
         avgTotalRatings.Add(Ratings.GetAverage(totalRatingsThisSeason));
 
-        incomePerSeason.Add(runningIncomeThisSeason.DefaultIfEmpty().Average());
-        expensesPerSeason.Add(runningExpensesThisSeason.DefaultIfEmpty().Average());
+        incomePerSeason.Add(runningIncomeThisSeason.Sum());
+        expensesPerSeason.Add(runningExpensesThisSeason.Sum());
 
         ratingsThisSeason.Clear();
         totalRatingsThisSeason.Clear();

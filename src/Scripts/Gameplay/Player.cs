@@ -447,6 +447,12 @@ public class Player : NetworkBehaviour {
 		}
 	}
 
+	void OnDestroy() {
+		if(isLocalPlayer) {
+			Persistent.data.networkName.onEndEdit.RemoveListener(CmdChangeNetworkName);
+		}
+	}
+
 	[Command]
 	public void CmdAddCharacteristicToShow(GameObject showToModify, int charToAdd) {
 		Show show = showToModify.GetComponent<Show>();

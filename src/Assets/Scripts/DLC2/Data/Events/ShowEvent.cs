@@ -62,7 +62,7 @@ public class EffectsList
             {
                 indexOfNextTag = textToProcess.Length - 1;
             }
-            int lengthToGrab = indexOfNextTag - indexOfFirstTag - 1;
+            int lengthToGrab = Mathf.Max(0, indexOfNextTag - indexOfFirstTag - 1);
             string tag = textToProcess.Substring(indexOfFirstTag + 1, lengthToGrab);
             Debug.Log("Replacing tag " + tag + " with new variable");
             foreach(EventEffect effect in effects)
