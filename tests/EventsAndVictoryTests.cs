@@ -410,8 +410,9 @@ public class EventsAndVictoryTests {
 		for (int i = 0; i < 2; i++) {
 			Play.Do("click NetworkLabel#1");
 			Play.Wait(1f);
-			Assert.Contains("Victory progress: 100%", Play.Do("screen CorporationSelection"));
-			Assert.Contains("consecutive seasons. (100%)", Play.Do("screen CorporationSelection"));
+			string screen = Play.Do("screen CorporationSelection");
+			Assert.Contains("Victory progress: 100%", screen);
+			Assert.Contains("consecutive seasons. (100%)", screen);
 			Play.Do("click CloseCorporations");
 			Play.Wait(1f);
 		}
