@@ -38,12 +38,12 @@ public class CorporationCondition : MonoBehaviour
 		if (player.ownedShows.Count == 0)
 			return 0.5f;
 
-		float avgQuality = 0;
+		float totalQuality = 0;
 		foreach (var show in player.ownedShows) 
 		{
-			avgQuality += show.quality;			
+			totalQuality += show.quality;			
 		}
-		float averageQuality = avgQuality / player.ownedShows.Count;
+		float averageQuality = totalQuality / player.ownedShows.Count;
 		return 0.7f - averageQuality;
 	}
 

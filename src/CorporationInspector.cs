@@ -81,7 +81,7 @@ public class CorporationInspector : MonoBehaviour
 
     public static List<CorporationCharacteristic> GetRandomCharacteristicsForCorp(Corporation corp)
     {
-        List<CorporationCharacteristic> onlyGood = new List<CorporationCharacteristic>(corp.startingCharacteristics);
+        List<CorporationCharacteristic> picked = new List<CorporationCharacteristic>(corp.startingCharacteristics);
         List<CorporationCharacteristic> all = new List<CorporationCharacteristic>(Persistent.data.corpCharCollection.characteristics);
 
         for (int i = 0; i < corp.maxRandomCharacteristics; i++)
@@ -93,10 +93,10 @@ public class CorporationInspector : MonoBehaviour
             int pickIndex = UnityEngine.Random.Range(0, all.Count);
             CorporationCharacteristic selected = all[pickIndex];
             all.RemoveAt(pickIndex);
-            onlyGood.Add(selected);
+            picked.Add(selected);
         }
 
-        return onlyGood;
+        return picked;
     }
 
 	public void GenerateAdModifierChartByAge()

@@ -162,17 +162,17 @@ public class HighestRatingsCondition : CorporationCondition
 			if (!enumFlags[(int)show.type])
 				continue;
 			
-			bool outsideFlag = false;
+			bool outsideDayparts = false;
 			foreach (var item in player.schedule.allShowsOnSchedule) 
 			{
 				if(item.linkedShow == show && daypartFlags[(int)item.daypart] == false)
 				{
-					outsideFlag = true;
+					outsideDayparts = true;
 					break;
 				}
 			}
 
-			if(outsideFlag)
+			if(outsideDayparts)
 				continue;
 
 			filteredShows.Add(show);

@@ -94,9 +94,9 @@ public class Needle : NetworkBehaviour {
 				rectTransform.anchoredPosition = new Vector2(toMove, 0);
 			}
 			
-			int ut = (int)((rectTransform.anchoredPosition.x / unitWidth));
-			if (ut != unitIndex) {
-				unitIndex = ut;
+			int newUnitIndex = (int)((rectTransform.anchoredPosition.x / unitWidth));
+			if (newUnitIndex != unitIndex) {
+				unitIndex = newUnitIndex;
 				
 				showsPrevOnAir = new List<Show>(showsOnAir);
 				showsOnAir = Persistent.data.GetAllShowsOnAir(unitIndex);

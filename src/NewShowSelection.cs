@@ -54,9 +54,9 @@ public class NewShowSelection : MonoBehaviour, IAnimatable {
 		Animate.FadeAndScaleIn(showSelectionOpacity, showSelectorRoot, this, 0.25f);
 	}
 	
-	public static List<int> GetRandomRecordIndexes(int num) {
+	public static List<int> GetRandomRecordIndexes(int count) {
 		List<int> recordIndexes = new List<int>();
-		int maxNum = Mathf.Min(num, Mathf.Max(0, Persistent.data.allShows.records.Count - Persistent.data.numRecordsInPlay));
+		int maxNum = Mathf.Min(count, Mathf.Max(0, Persistent.data.allShows.records.Count - Persistent.data.numRecordsInPlay));
 		
 		var recordsToSelectFrom = new List<ShowRecord>(Persistent.data.allShows.records);
 		foreach (Show show in Persistent.data.allShowsInPlay) {
@@ -64,9 +64,9 @@ public class NewShowSelection : MonoBehaviour, IAnimatable {
 		}
 		
 		for (int i = 0; i < maxNum; i++) {
-			int ordinalRandom = Random.Range(0, recordsToSelectFrom.Count);
-			recordIndexes.Add(Persistent.data.GetRecordIndex(recordsToSelectFrom[ordinalRandom]));
-			recordsToSelectFrom.RemoveAt(ordinalRandom);
+			int randomIndex = Random.Range(0, recordsToSelectFrom.Count);
+			recordIndexes.Add(Persistent.data.GetRecordIndex(recordsToSelectFrom[randomIndex]));
+			recordsToSelectFrom.RemoveAt(randomIndex);
 		}
 		
 		return recordIndexes;

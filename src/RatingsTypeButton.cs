@@ -18,20 +18,20 @@ public class RatingsTypeButton : MonoBehaviour,IPointerClickHandler {
         }
 
         var colors = Player.local.ratingsReport.ratingsColors;
-        RatingsReport.RatingsType[] vals = System.Enum.GetValues(typeof(RatingsReport.RatingsType)) as RatingsReport.RatingsType[];
-        int indexColor = 0;
+        RatingsReport.RatingsType[] ratingsTypes = System.Enum.GetValues(typeof(RatingsReport.RatingsType)) as RatingsReport.RatingsType[];
+        int colorIndex = 0;
 
-        for (int i = 0; i < vals.Length; i++) {
-            if (vals[i] == thisRatingsType) {
-                indexColor = i;
+        for (int i = 0; i < ratingsTypes.Length; i++) {
+            if (ratingsTypes[i] == thisRatingsType) {
+                colorIndex = i;
             }
         }
 
-        toggleColors.activeColor = colors[indexColor];
+        toggleColors.activeColor = colors[colorIndex];
 
-        ColorBlock temp = thisToggle.colors;
-        temp.highlightedColor = colors[indexColor];
-        thisToggle.colors = temp;
+        ColorBlock colorBlock = thisToggle.colors;
+        colorBlock.highlightedColor = colors[colorIndex];
+        thisToggle.colors = colorBlock;
     }
 
     public void OnPointerClick(PointerEventData evt) {

@@ -16,14 +16,14 @@ public class RandomlyChooseNewShow : CorporationCharacteristic
 
 		NewShowSelection selection = Persistent.data.newShowSelector;
 		Persistent.data.StartCoroutine(Persistent.DelayedCall(() => 
-		{ int random = UnityEngine.Random.Range(0, selection.activeInspectors.Count);
+		{ int randomIndex = UnityEngine.Random.Range(0, selection.activeInspectors.Count);
 
 			if (!selection.gameObject.activeInHierarchy)
 			{
 				return;
 			}
 
-			ShowInspector chosenInspector = selection.activeInspectors[random];
+			ShowInspector chosenInspector = selection.activeInspectors[randomIndex];
 			chosenInspector.ShowPurchased();
 
 			if (player.bot == false)

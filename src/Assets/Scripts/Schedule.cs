@@ -25,14 +25,14 @@ public class Schedule : MonoBehaviour
         get
         {
             List<ShowInSchedule> shows = new List<ShowInSchedule>();
-            ShowInSchedule lastShownFound = null;
+            ShowInSchedule lastShowFound = null;
 
             for(int i = 0; i < units.Length; i++)
             {
-                if(units[i].showOnSchedule && lastShownFound != units[i].showOnSchedule)
+                if(units[i].showOnSchedule && lastShowFound != units[i].showOnSchedule)
                 {
                     shows.Add(units[i].showOnSchedule);
-                    lastShownFound = units[i].showOnSchedule;
+                    lastShowFound = units[i].showOnSchedule;
                 }
             }
 

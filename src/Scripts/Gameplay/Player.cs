@@ -249,8 +249,8 @@ public class Player : NetworkBehaviour {
 		if(increment == 0) {
 			return;
 		}
-		float incrementBudgetBy = budget + increment;//prevents a mysterious race condition where if increments are sent from client->[server->client] too regularly it sets incorrectly
-		budget = incrementBudgetBy;
+		float newBudget = budget + increment;//prevents a mysterious race condition where if increments are sent from client->[server->client] too regularly it sets incorrectly
+		budget = newBudget;
 		RpcChangedBudget(budget, spendingType);
 	}
 
@@ -474,8 +474,8 @@ public class Player : NetworkBehaviour {
 	}
 	
 	[Command]
-	public void CmdRemoveCharacteristicFromCorporation(int charToAdd) {
-		corpInstance.corpCharacteristics.Remove(charToAdd);
+	public void CmdRemoveCharacteristicFromCorporation(int charToRemove) {
+		corpInstance.corpCharacteristics.Remove(charToRemove);
 	}
 
 	[Command]

@@ -323,11 +323,11 @@ public class Show : NetworkBehaviour {
   }
 
   public void GoingOnAir() {
-    float unitBonus = growthPotential;
+    float growthModifier = growthPotential;
     foreach (int index in characteristics) {
-      unitBonus += Persistent.data.GetCharacteristic(index).growthMod;
+      growthModifier += Persistent.data.GetCharacteristic(index).growthMod;
     }
-    ModifyGrowth(unitBonus);
+    ModifyGrowth(growthModifier);
   }
 
   public void ModifyGrowth(float growthModifier) {
@@ -384,9 +384,9 @@ public class Show : NetworkBehaviour {
       totalRatings.RemoveAt(0);
     }
     int unitIndex = (Persistent.data.needle.unitIndex + 335) % 336;
-    ShowInSchedule sink = owner.schedule.units[unitIndex].showOnSchedule;
-    if (sink) {
-      sink.LogRatings(averageRating, totalRating);
+    ShowInSchedule showInSchedule = owner.schedule.units[unitIndex].showOnSchedule;
+    if (showInSchedule) {
+      showInSchedule.LogRatings(averageRating, totalRating);
     }
   }
 

@@ -46,11 +46,11 @@ public class ShowInProgrammingList : MonoBehaviour, IPointerClickHandler, IBegin
 
     dragRatio = Persistent.data.scaler.referenceResolution.x / Screen.width;
 
-    Vector2 reworkedPosition = evt.position * dragRatio;
+    Vector2 scaledPosition = evt.position * dragRatio;
     DraggingShowProxy proxy = Instantiate(draggableProxyPrefab);
     RectTransform proxyRect = proxy.rectTransform;
     proxyRect.transform.SetParent(Persistent.data.canvas.transform, false);
-    proxyRect.anchoredPosition = (reworkedPosition - dragOffset);
+    proxyRect.anchoredPosition = (scaledPosition - dragOffset);
     proxyRect.sizeDelta = show.GetSizeInSchedule();
     proxy.background.color = show.GetColorInSchedule();
     proxy.nameLabel.text = show.showName;
@@ -64,8 +64,8 @@ public class ShowInProgrammingList : MonoBehaviour, IPointerClickHandler, IBegin
     if (!show.isMine) return;
 
     if (currentlyDraggingRect) {
-      Vector2 rawPosition = evt.position * dragRatio;
-      currentlyDraggingRect.anchoredPosition = (rawPosition - dragOffset);
+      Vector2 scaledPosition = evt.position * dragRatio;
+      currentlyDraggingRect.anchoredPosition = (scaledPosition - dragOffset);
     }
   }
 

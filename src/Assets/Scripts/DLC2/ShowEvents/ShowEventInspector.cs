@@ -86,10 +86,10 @@ public class ShowEventInspector : MonoBehaviour
                 {
                     // Execute all the effects on this view's list
                     List<EventEffect> effectsExecuting = new List<EventEffect>();
-                    int indexOfEvent = eventToGenerate.optionEffects.IndexOf(option);
+                    int selectedOptionIndex = eventToGenerate.optionEffects.IndexOf(option);
                     foreach (EventEffect effect in effectInstances)
                     {
-                        if (effect.optionIndex == indexOfEvent)
+                        if (effect.optionIndex == selectedOptionIndex)
                         {
                             effectsExecuting.Add(effect);
                         }
@@ -163,20 +163,20 @@ public class ShowEventInspector : MonoBehaviour
     }
     private EventEffect GetEffectInstance(EventEffect serializedEffect, int optionIndex)
     {
-        foreach (EventEffect i in effectInstances)
+        foreach (EventEffect effectInstance in effectInstances)
         {
             bool shouldReturn = true;
-            if (serializedEffect.name != i.name)
+            if (serializedEffect.name != effectInstance.name)
             {
                 shouldReturn = false;
             }
-            if (i.optionIndex != optionIndex)
+            if (effectInstance.optionIndex != optionIndex)
             {
                 shouldReturn = false;
             }
             if (shouldReturn)
             {
-                return i;
+                return effectInstance;
             }
         }
         return null;

@@ -49,8 +49,8 @@ public class ForceEventOnOtherPlayer : EventEffect
 
     Player ChooseRandomOtherPlayer()
     {
-        List<Player> mOtherPlayers = new List<Player>(Persistent.data.players);
-        mOtherPlayers.Remove(player);
-        return mOtherPlayers.ToArray().RandomItem();
+        List<Player> otherPlayers = new List<Player>(Persistent.data.players);
+        otherPlayers.Remove(player);
+        return otherPlayers.ToArray().RandomItem();
     }
 }
