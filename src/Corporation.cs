@@ -27,7 +27,7 @@ public class Corporation : MonoBehaviour {
 			item.victoryPoints = item.VictoryPointsMet(player);
 			currentPts += Mathf.Min(item.victoryPoints, CorporationCondition.maxVictoryPts);
 		}
-		int maxPoints = conditions.Count * 10;
+		int maxPoints = conditions.Count * CorporationCondition.maxVictoryPts;
 		float percentVictory = (float)currentPts / Mathf.Max((float)maxPoints, 1);
 		print("Checking for victory on player " + player.name + " who has accumulated " + currentPts + " victory points out of " + maxPoints + " which is a percent of " + percentVictory);
 		return percentVictory;

@@ -124,7 +124,6 @@ public class CorporationCondition : MonoBehaviour
 			// Get bounds
 			int toIndex = Mathf.Min(mine.scheduleIndex + mine.linkedShow.duration, player.schedule.units.Length-1);
 
-			int dur = toIndex - fromIndex;			
 			for (int i2 = fromIndex; i2 < toIndex; i2++) 
 			{
 				allRatings[i2] = float.NegativeInfinity;
@@ -172,7 +171,6 @@ public class CorporationCondition : MonoBehaviour
 		for (int i = 0; i < player.ownedShows.Count; i++) 
 		{
 			Show mine = player.ownedShows[i];
-			float myAverageShare = GetAverageShare(mine);
 			float score = -0.1f;
 			score += -0.03f * mine.avgRatings.Count;
 			if(mine.avgRatings.Count > maxVictoryPts)

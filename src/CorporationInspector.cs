@@ -58,7 +58,7 @@ public class CorporationInspector : MonoBehaviour
 			label.text = entry.info;
 			if(instance)
 			{
-				label.text += " (" + (entry.victoryPoints * 100f / chartResolution) + "%)";
+				label.text += " (" + (entry.victoryPoints * 100f / CorporationCondition.maxVictoryPts) + "%)";
 			}
 			conditionEntries.Add(label);
 		}
@@ -103,7 +103,7 @@ public class CorporationInspector : MonoBehaviour
 	{
 		List<float> values = new List<float>();
 		List<string> labels = new List<string>();
-		float increment = 55f / 10;
+		float increment = 55f / chartResolution;
 		for (int i = 0; i < chartResolution; i++) 
 		{
 			float age = increment * i;
@@ -118,7 +118,7 @@ public class CorporationInspector : MonoBehaviour
 	{
 		List<float> values = new List<float>();
 		List<string> labels = new List<string>();
-		float increment = 75f / 10;
+		float increment = 75f / chartResolution;
 		for (int i = 0; i < chartResolution; i++) 
 		{
 			float income = increment * i;

@@ -261,8 +261,8 @@ public class HighestRatingsCondition : CorporationCondition
 		{
 			numSeasonsRunning = 0;
 		}
-		print("Highest ratings condition satisfied by " + (numSeasonsRunning * numShowsPassedMajority * 10 / (numSeasonsBeforeVictory * numShowsRequiringMajority)) + " pts");
-		return (int)(numSeasonsRunning * numShowsPassedMajority * 10 / (numSeasonsBeforeVictory * numShowsRequiringMajority));
+		print("Highest ratings condition satisfied by " + (numSeasonsRunning * numShowsPassedMajority * maxVictoryPts / (numSeasonsBeforeVictory * numShowsRequiringMajority)) + " pts");
+		return numSeasonsRunning * numShowsPassedMajority * maxVictoryPts / (numSeasonsBeforeVictory * numShowsRequiringMajority);
 	}
 
 	public override List<float> ConsiderShows(List<ShowRecord> records) 

@@ -7,12 +7,12 @@ public class LobbyLANManager : MonoBehaviour {
 	public Text maxPlayers, numBots, botDifficulty;
 	
 	public void HostLAN() {
-		PlayerPrefs.SetInt("startMatchAs", 1);
+		PlayerPrefs.SetInt("startMatchAs", (int)StartMatchAs.LANHost);
 		SceneManager.LoadScene(1);
 	}
 	
 	public void JoinLAN() {
-		PlayerPrefs.SetInt("startMatchAs", 2);
+		PlayerPrefs.SetInt("startMatchAs", (int)StartMatchAs.LANClient);
 		SceneManager.LoadScene(1);
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine.Networking;
 public class MainLANManager : MonoBehaviour {
 
 	void Start() {
-		StartMatchAs matchAs = (StartMatchAs) PlayerPrefs.GetInt("startMatchAs", 1);
+		StartMatchAs matchAs = (StartMatchAs) PlayerPrefs.GetInt("startMatchAs", (int)StartMatchAs.LANHost);
 		if (Time.realtimeSinceStartup < 0.5f) {		// if you have just launched the game
 			matchAs = StartMatchAs.Debug;			// then definitely don't auto-start as lan host or client
 		}

@@ -43,6 +43,6 @@ public class MaintainShowsCondition : CorporationCondition
 				showsSatisfied += 1;
 		}
 
-		return showsSatisfied * 10 / numDifferentShowsOnSchedule;
+		return showsSatisfied * maxVictoryPts / numDifferentShowsOnSchedule;
 	}
 }

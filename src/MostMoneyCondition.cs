@@ -29,7 +29,7 @@ public class MostMoneyCondition : CorporationCondition
 				numSeasonsRunning = 0;
 		}
 
-		return numSeasonsRunning * 10 / numSeasonsBeforeVictory;
+		return numSeasonsRunning * maxVictoryPts / numSeasonsBeforeVictory;
 	}
 
 	public override List<float> ConsiderShows(List<ShowRecord> records) 

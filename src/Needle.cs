@@ -210,7 +210,6 @@ public class Needle : NetworkBehaviour {
 			// send tick data to clients
 			for (int p = 0; p < Persistent.data.players.Count; p++) {
 				Player thisPlayer = Persistent.data.players[p];
-				Show showForThisPlayer = null;
 				int ratingsIndex = -1;
 				for (int i = 0; i < showsOnAir.Length; i++) {
 					if (showsOnAir[i].ownerId == thisPlayer.netId) {

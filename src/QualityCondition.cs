@@ -39,6 +39,6 @@ public class QualityCondition : CorporationCondition
 			filteredShows.Add(show);
 		}
 
-		return filteredShows.Count * 10 / numHighQualityShowsForVictory;
+		return filteredShows.Count * maxVictoryPts / numHighQualityShowsForVictory;
 	}
 }

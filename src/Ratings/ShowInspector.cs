@@ -151,7 +151,7 @@ public class ShowInspector : MonoBehaviour {
 			}
 		}
 
-		for(int i = 0; i < 3; i++) {
+		for(int i = 0; i < Show.maxCharacteristics; i++) {
 			if(UnityEngine.Random.value > player.chanceForShowToDevelopCharacteristic) continue;
 			if(relevantCharacteristics.Count == 0) break;
 			int randomIndex = UnityEngine.Random.Range(0, relevantCharacteristics.Count);
@@ -166,7 +166,7 @@ public class ShowInspector : MonoBehaviour {
 	// Puts in the show panel all the characteristics
 	private void DisplayCharacteristics() {
 		for(int i = 0; i < characteristics.Count; i++) {
-			CharacteristicDisplay display = GameObject.Instantiate(charDisplayPrefab) as CharacteristicDisplay;
+			CharacteristicDisplay display = GameObject.Instantiate(charDisplayPrefab);
 			display.rectTransform.SetParent(charPanel, false);
 			display.nameLabel.text = Persistent.data.GetCharacteristic(characteristics[i]).name;
 			display.descriptionLabel.text = Persistent.data.GetCharacteristic(characteristics[i]).description;

@@ -95,8 +95,7 @@ public class Bot : MonoBehaviour
         }
 
         float average = newBudget / conditions.Count;
-        float ut = Mathf.Abs(average - devBudget) * valueOfDevBudgetDifferencePerMil;
-        decisionMatrix[0] = ut;
+        decisionMatrix[0] = Mathf.Abs(average - devBudget) * valueOfDevBudgetDifferencePerMil;
 
         // a utility for not having shows in the schedule
         int numOpenSlotsInSchedule = 0;

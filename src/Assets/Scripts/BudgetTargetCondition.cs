@@ -28,8 +28,8 @@ public class BudgetTargetCondition : CorporationCondition
 			numSeasonsRunning = 0;
 		}
 
-		print("Budget target condition satisfied by " + (numSeasonsRunning * 10 / numSeasonsBeforeVictory) + " points");
-		return numSeasonsRunning * 10 / numSeasonsBeforeVictory;
+		print("Budget target condition satisfied by " + (numSeasonsRunning * maxVictoryPts / numSeasonsBeforeVictory) + " points");
+		return numSeasonsRunning * maxVictoryPts / numSeasonsBeforeVictory;
 	}
 
 	public override List<float> ConsiderShows(List<ShowRecord> records)

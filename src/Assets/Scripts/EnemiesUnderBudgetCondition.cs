@@ -25,6 +25,6 @@ public class EnemiesUnderBudgetCondition : CorporationCondition
 			}
 		}
 
-		return playersUnderBudget * 100 / Mathf.Max(1, Persistent.data.players.Count - 1) >= percentOfOtherPlayersUnderBudget ? 10 : 0;
+		return playersUnderBudget * 100 / Mathf.Max(1, Persistent.data.players.Count - 1) >= percentOfOtherPlayersUnderBudget ? maxVictoryPts : 0;
 	}
 }

@@ -54,7 +54,7 @@ public class FccFinesCondition : CorporationCondition
 			}
 		}
 
-		return numSeasonsRunning * 10 / numSeasonsBeforeVictory;
+		return numSeasonsRunning * maxVictoryPts / numSeasonsBeforeVictory;
 	}
 
 	public override List<float> ConsiderShows(List<ShowRecord> records)

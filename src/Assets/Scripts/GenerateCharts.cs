@@ -191,6 +191,6 @@ public class GenerateCharts : MonoBehaviour
                 totalForShow
             };
 
-        reportGenerator.GenerateBarGraph("Ratings by show for past " + 15 + " showings", showLabels, chartLabel, displayItems);
+        reportGenerator.GenerateBarGraph("Ratings by show for past " + Show.historyLength + " showings", showLabels, chartLabel, displayItems);
     }
 }

@@ -37,7 +37,7 @@ public class GenerateReport : MonoBehaviour, IAnimatable
     {
         DestroyGraphs();
         Animate.FadeAndScaleIn(opacity, reportRect, this, 0.25f);
-        axis_graph = (WMG_Axis_Graph)Instantiate(middleBarGraphPrefab);
+        axis_graph = Instantiate(middleBarGraphPrefab);
         axis_graph.GetComponent<RectTransform>().SetParent(reportRect, false);
         PopulateAxisGraph(chartName, axis_graph, labels, seriesName, graphData, false);
     }
@@ -46,7 +46,7 @@ public class GenerateReport : MonoBehaviour, IAnimatable
     {
         DestroyGraphs();
         Animate.FadeAndScaleIn(opacity, reportRect, this, 0.25f);
-        axis_graph = (WMG_Axis_Graph)Instantiate(stackedBarGraphPrefab);
+        axis_graph = Instantiate(stackedBarGraphPrefab);
         axis_graph.GetComponent<RectTransform>().SetParent(reportRect, false);
         PopulateAxisGraph(chartName, axis_graph, labels, seriesNames, series, false);
     }
@@ -56,7 +56,7 @@ public class GenerateReport : MonoBehaviour, IAnimatable
         DestroyGraphs();
         Animate.FadeAndScaleIn(opacity, reportRect, this, 0.25f);
         print("Creating pie graph with " + labels.Count + " labels and " + graphData.Count + " values");
-        pieGraph = (WMG_Pie_Graph)Instantiate(pieGraphPrefab);
+        pieGraph = Instantiate(pieGraphPrefab);
         pieGraph.Init();
         pieGraph.GetComponent<RectTransform>().SetParent(reportRect, false);
         pieGraph.sliceLabels.SetList(labels);
@@ -69,7 +69,7 @@ public class GenerateReport : MonoBehaviour, IAnimatable
     {
         DestroyGraphs();
         Animate.FadeAndScaleIn(opacity, reportRect, this, 0.25f);
-        axis_graph = (WMG_Axis_Graph)Instantiate(lineGraphPrefab);
+        axis_graph = Instantiate(lineGraphPrefab);
         axis_graph.GetComponent<RectTransform>().SetParent(reportRect, false);
         PopulateAxisGraph(chartName, axis_graph, labels, seriesName, graphData);
     }
@@ -78,7 +78,7 @@ public class GenerateReport : MonoBehaviour, IAnimatable
     {
         DestroyGraphs();
         Animate.FadeAndScaleIn(opacity, reportRect, this, 0.25f);
-        axis_graph = (WMG_Axis_Graph)Instantiate(lineGraphPrefab);
+        axis_graph = Instantiate(lineGraphPrefab);
         axis_graph.GetComponent<RectTransform>().SetParent(reportRect, false);
         PopulateAxisGraph(chartName, axis_graph, labels, seriesNames, series);
     }
@@ -87,7 +87,7 @@ public class GenerateReport : MonoBehaviour, IAnimatable
     {
         DestroyGraphs();
         reportRect.gameObject.SetActive(true);
-        axis_graph = (WMG_Axis_Graph)Instantiate(barGraphPrefab);
+        axis_graph = Instantiate(barGraphPrefab);
         axis_graph.GetComponent<RectTransform>().SetParent(reportRect, false);
         PopulateAxisGraph(chartName, axis_graph, labels, seriesName, graphData);
     }
@@ -96,7 +96,7 @@ public class GenerateReport : MonoBehaviour, IAnimatable
     {
         DestroyGraphs();
         Animate.FadeAndScaleIn(opacity, reportRect, this, 0.25f);
-        axis_graph = (WMG_Axis_Graph)Instantiate(barGraphPrefab);
+        axis_graph = Instantiate(barGraphPrefab);
         axis_graph.GetComponent<RectTransform>().SetParent(reportRect, false);
         PopulateAxisGraph(chartName, axis_graph, labels, seriesNames, series);
     }

@@ -48,7 +48,7 @@ public class GrowthCondition : CorporationCondition
 		prevBudget = budget;
 		prevShowCount = showCount;
 
-		print("Growth condition satisfied by " + (numSeasonsRunning * 10 / numSeasonsBeforeVictory) + " pts");
-		return numSeasonsRunning * 10 / numSeasonsBeforeVictory;
+		print("Growth condition satisfied by " + (numSeasonsRunning * maxVictoryPts / numSeasonsBeforeVictory) + " pts");
+		return numSeasonsRunning * maxVictoryPts / numSeasonsBeforeVictory;
 	}
 }

@@ -13,8 +13,7 @@ public class ModifyQuality : CorporationCharacteristic
 		{
 			if (typeToModify == Show.Type.none || show.type == typeToModify)
 			{
-				var newValue = Mathf.Clamp(show.quality + UnityEngine.Random.Range(modMin, modMax), 0f, 1f);
-				show.quality = newValue;
+				show.quality = Mathf.Clamp(show.quality + UnityEngine.Random.Range(modMin, modMax), 0f, 1f);
 			}
 		}
 		

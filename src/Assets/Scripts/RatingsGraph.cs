@@ -96,7 +96,7 @@ public class RatingsReport : MonoBehaviour
     {
         switch ((RatingsType)ratingsIndex)
         {
-            case RatingsType.totalRatings: return (float)ratingsToExtract.rawRatings;
+            case RatingsType.totalRatings: return ratingsToExtract.rawRatings;
             case RatingsType.totalShare: return Persistent.data.needle.currentRatings.rawRatings == 0 ? 0 : (float)ratingsToExtract.rawRatings / Persistent.data.needle.currentRatings.rawRatings;
             case RatingsType.shareUnder18: return Persistent.data.needle.currentRatings.ratingsUnder18 == 0 ? 0 : (float)ratingsToExtract.ratingsUnder18 / Persistent.data.needle.currentRatings.ratingsUnder18;
             case RatingsType.share18To34: return Persistent.data.needle.currentRatings.ratings18To34 == 0 ? 0 : (float)ratingsToExtract.ratings18To34 / Persistent.data.needle.currentRatings.ratings18To34;

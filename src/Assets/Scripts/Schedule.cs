@@ -69,8 +69,7 @@ public class Schedule : MonoBehaviour
 
             }
 
-            float dayPart = ((float)(i % 48)) / 2;
-            unit.timeOfDay = dayPart;
+            unit.timeOfDay = ((float)(i % 48)) / 2;
             unit.owningPlayer = owningPlayer;
             half = !half;
             units[i] = unit;

@@ -284,10 +284,10 @@ public class Stats : NetworkBehaviour
 
     private void OnDisable()
     {
-        Needle.DayStarted -= new Needle.DayStartedDelegate(DayStarted);
-        Needle.NewSeasonStarted -= new Needle.SeasonStartedDelegate(NewSeasonStarted);
-        thisPlayer.BudgetChangedEvent -= new Player.BudgetChangedDelegate(BudgetChanged);
-        thisPlayer.RatingsLoggedEvent -= new Player.RatingsLoggedDelegate(LogRatings);
+        Needle.DayStarted -= DayStarted;
+        Needle.NewSeasonStarted -= NewSeasonStarted;
+        thisPlayer.BudgetChangedEvent -= BudgetChanged;
+        thisPlayer.RatingsLoggedEvent -= LogRatings;
 
         FCCFineOption.FccFinedEvent -= FccFined;
     }

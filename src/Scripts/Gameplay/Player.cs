@@ -306,7 +306,7 @@ public class Player : NetworkBehaviour {
 		float syndicationBonus = 0f;
 		foreach(Show show in ownedShows) {
 			show.seasonsOnAir = show.seasonsOnAir + 1;
-			if(show.seasonsOnAir > 10) {
+			if(show.seasonsOnAir > Show.seasonsRequiredForSyndication) {
 				syndicationBonus += show.syndicationBonus;
 			}
 			else {

@@ -428,8 +428,8 @@ public class Show : NetworkBehaviour {
   }
 
   public Vector2 GetSizeInSchedule() {
-    float showDuration = (float)duration;
-    return new Vector2( (11.6064f*showDuration) + (showDuration-1f), 21f);
+    float showDuration = duration;
+    return new Vector2( (ScheduleUnit.width*showDuration) + (showDuration-1f), ScheduleUnit.height);
   }
 
   public void OnDestroy() {

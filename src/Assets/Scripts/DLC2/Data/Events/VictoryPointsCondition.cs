@@ -6,7 +6,6 @@ public class VictoryPointsCondition : ShowEventCondition
 
     public override float ChanceToOccur(Show showToCheck, Player player)
     {
-        float chance = player.corpInstance.victoryProgress * chancePerVictoryPercent;
-        return chance;
+        return player.corpInstance.victoryProgress * chancePerVictoryPercent;
     }
 }
