@@ -113,7 +113,8 @@ public class ShowEventInspector : MonoBehaviour
                         eventConf = option.confirmation;
                     }
                     ClearInstances();
-                    if (option.nextEvent != null || (eventConf != null && !string.IsNullOrEmpty(eventConf.body)))
+                    bool followsUp = option.nextEvent != null || (eventConf != null && !string.IsNullOrEmpty(eventConf.body));
+                    if (followsUp)
                     {
                         // Destroy the current views
                         foreach (ShowEventOptionView optionView in this.optionViews)
@@ -143,7 +144,7 @@ public class ShowEventInspector : MonoBehaviour
                             selectionList.Dismiss();
                         }
                     }
-                    else if (option.nextEvent == null && (eventConf == null || string.IsNullOrEmpty(eventConf.body)))
+                    else if (!followsUp)
                     {
                         selectionList.inspectors.Remove(this);
                         Destroy(gameObject);
